@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Both hooks are empty, so attaching this component changes nothing.
+/// </summary>
+public class JumpNnotRun : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
