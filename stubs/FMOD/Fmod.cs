@@ -1,0 +1,77 @@
+// Stand-in for FMOD for Unity (FMODUnity, FMOD.Studio, FMOD): no audio. An emitter prints
+// "sound <object> play|stop" when it starts or stops; a global parameter trigger prints
+// "param <object>" when it fires. Both follow their object's enable state, as the game's emitters
+// are set up (PlayEvent ObjectEnable, StopEvent ObjectDisable).
+using StandIn;
+using UnityEngine;
+
+namespace FMODUnity
+{
+    public enum EmitterGameEvent { None, ObjectStart, ObjectDestroy, TriggerEnter, TriggerExit, ObjectEnable, ObjectDisable }
+
+    public class StudioEventEmitter : MonoBehaviour
+    {
+        public string Event = "";
+        public EmitterGameEvent PlayEvent = EmitterGameEvent.ObjectEnable;
+        public EmitterGameEvent StopEvent = EmitterGameEvent.ObjectDisable;
+        public bool OverrideAttenuation;
+        public float OverrideMinDistance;
+        public float OverrideMaxDistance;
+        internal bool playing;
+
+        private void OnEnable()
+        {
+            if (PlayEvent == EmitterGameEvent.ObjectEnable) Play();
+        }
+
+        private void OnDisable()
+        {
+            if (StopEvent == EmitterGameEvent.ObjectDisable && playing)
+            {
+                playing = false;
+                if (!Engine.Unloading) Engine.Print("sound " + gameObject.name + " stop");
+            }
+        }
+
+        private void Play()
+        {
+            playing = true;
+            Engine.Print("sound " + gameObject.name + " play");
+        }
+    }
+
+    public class StudioGlobalParameterTrigger : MonoBehaviour
+    {
+        public EmitterGameEvent TriggerEvent = EmitterGameEvent.ObjectEnable;
+
+        private void OnEnable()
+        {
+            if (TriggerEvent == EmitterGameEvent.ObjectEnable) Engine.Print("param " + gameObject.name);
+        }
+    }
+
+    public static class RuntimeManager
+    {
+        public static FMOD.Studio.EventInstance CreateInstance(string path) => new FMOD.Studio.EventInstance(path);
+    }
+}
+
+namespace FMOD
+{
+    public enum RESULT { OK }
+}
+
+namespace FMOD.Studio
+{
+    public struct EventInstance
+    {
+        private readonly string path;
+        internal EventInstance(string path) { this.path = path; }
+
+        public RESULT setParameterByName(string name, float value, bool ignoreseekspeed = false)
+        {
+            UnityEngine.Debug.Log("FMOD " + path + ": " + name + " = " + value);
+            return RESULT.OK;
+        }
+    }
+}
