@@ -55,6 +55,14 @@ namespace Host
             return list;
         }
 
+        /// <summary>A static floor (a box collider with no body) whose top is at the given height.</summary>
+        public static GameObject Floor(string name, Vector3 top, Vector3 size)
+        {
+            var floor = Obj(name, top - new Vector3(0, size.y / 2, 0));
+            floor.AddComponent<BoxCollider>().size = size;
+            return floor;
+        }
+
         /// <summary>Every scene has the quit check (hold Start for more than 3 s).</summary>
         public static void ExitGame() => Add<ExitGame>("ExitGame");
     }

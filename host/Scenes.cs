@@ -51,6 +51,7 @@ namespace Host
                 Emitter("Player" + i + "_Selected");
             }
             Emitter("SechsFuenfVierStart");
+            Floor("Stage", new Vector3(-5, -7.58f, 10), new Vector3(20, 1, 6));
             var selection = Add<CharacterSelection>("CharacterSelection");
             selection.player1 = new Player();
             selection.player2 = new Player();

@@ -47,6 +47,7 @@ namespace StandIn
             Time.time = 0;
             SceneName = ""; pendingScene = null; QuitRequested = Quit = false; MakingAssets = false;
             Random.rng = new System.Random(seed);
+            PhysicsStep.Reset();
         }
 
         public static void RegisterScene(string name, Action builder)
@@ -381,6 +382,7 @@ namespace StandIn
                 if (go.transform.parent == null) DestroyNow(go);
             Unloading = false;
             objects.Clear(); components.Clear(); routines.Clear(); invokes.Clear(); toDestroy.Clear();
+            PhysicsStep.Reset();
             SceneName = name;
             Print("scene " + name);
             building = true;

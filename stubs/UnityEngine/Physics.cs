@@ -56,7 +56,8 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider { get; internal set; }
-        public GameObject gameObject => collider.gameObject;
+        /// <summary>The other body's object, or the other collider's where it has no body.</summary>
+        public GameObject gameObject => (collider.GetComponentInParent<Rigidbody>() ?? (Component)collider).gameObject;
     }
 
     public struct Ray
