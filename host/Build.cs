@@ -24,6 +24,8 @@ namespace Host
         public static StudioEventEmitter Emitter(string name, bool on = false, GameObject parent = null)
         {
             var e = Obj(name, parent: parent).AddComponent<StudioEventEmitter>();
+            e.PlayEvent = EmitterGameEvent.ObjectEnable;
+            e.StopEvent = EmitterGameEvent.ObjectDisable;
             e.enabled = on;
             return e;
         }

@@ -29,10 +29,10 @@ namespace Host
             var root = Obj(tag.Substring("Player_".Length), tag: tag);
             root.AddComponent<Rigidbody>();
             var box = root.AddComponent<BoxCollider>();
-            box.size = new Vector3(0.5f, 1, 0.5f);
+            box.size = new Vector3(0.16f, 1, 0.16f);
             box.center = new Vector3(0, 0.5f, 0);
             root.AddComponent<Animator>();
-            Obj("Mesh", new Vector3(0, 0.5f, 0), root).AddComponent<SkinnedMeshRenderer>();
+            Obj("Mesh", new Vector3(0, 0.5f, 0), root).AddComponent<SkinnedMeshRenderer>().localBounds = new Bounds(Vector3.zero, box.size);
             if (tag != "Player_VFX") Emitter(tag, false, root);
             return root;
         }

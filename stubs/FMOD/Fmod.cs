@@ -1,7 +1,7 @@
 // Stand-in for FMOD for Unity (FMODUnity, FMOD.Studio, FMOD): no audio. An emitter prints
 // "sound <object> play|stop" when it starts or stops; a global parameter trigger prints
-// "param <object>" when it fires. Both follow their object's enable state, as the game's emitters
-// are set up (PlayEvent ObjectEnable, StopEvent ObjectDisable).
+// "param <object>" when it fires. The scenes' emitters play when enabled and stop when disabled
+// (PlayEvent ObjectEnable, StopEvent ObjectDisable); a trigger fires when enabled.
 using StandIn;
 using UnityEngine;
 
@@ -12,8 +12,8 @@ namespace FMODUnity
     public class StudioEventEmitter : MonoBehaviour
     {
         public string Event = "";
-        public EmitterGameEvent PlayEvent = EmitterGameEvent.ObjectEnable;
-        public EmitterGameEvent StopEvent = EmitterGameEvent.ObjectDisable;
+        public EmitterGameEvent PlayEvent;
+        public EmitterGameEvent StopEvent;
         public bool OverrideAttenuation;
         public float OverrideMinDistance;
         public float OverrideMaxDistance;

@@ -98,6 +98,12 @@ namespace UnityEngine
         {
             if (type == typeof(Rigidbody) && GetComponent<Rigidbody>() != null) return null;
             var c = (Component)Activator.CreateInstance(type);
+            var mesh = GetComponent<Renderer>();
+            if (c is BoxCollider box && mesh != null && mesh.localBounds.size.sqrMagnitude > 0)
+            {
+                box.center = mesh.localBounds.center;
+                box.size = mesh.localBounds.size;
+            }
             Attach(c);
             Engine.Added(c);
             return c;

@@ -78,9 +78,17 @@ namespace UnityEngine
         }
     }
 
+    public struct Bounds
+    {
+        public Vector3 center, size;
+        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+    }
+
     public class Renderer : Behaviour
     {
         internal bool visible;
+        /// <summary>The mesh's box in its own space; a BoxCollider added beside the renderer takes it, as in Unity.</summary>
+        public Bounds localBounds { get; set; }
     }
 
     public class MeshRenderer : Renderer { }
