@@ -80,7 +80,7 @@ public class QuizGame : MonoBehaviour {
         id = Random.Range(0, questionSize);
         askedQuestions.Add(id);
         
-        randomTrueAnswerId = Random.Range(1, 4);
+        randomTrueAnswerId = Random.Range(1, 5);
 
         // Random.Range with int arguments excludes the upper bound, so every id drawn lies in 0 to
         // questionSize-1 and indexes these arrays.
@@ -725,7 +725,7 @@ public class QuizGame : MonoBehaviour {
         askedQuestions.Add(id);
         // Picks the slot for the true answer. The same value picks the panel that turns green,
         // which is the value minus one.
-        randomTrueAnswerId = Random.Range(1, 4);
+        randomTrueAnswerId = Random.Range(1, 5);
         //Bool f?r Score
         score1given = false;
         score2given = false;

@@ -32,7 +32,7 @@ namespace StandIn
         private static readonly List<Object> toDestroy = new List<Object>();
         private static readonly List<(KeyCode key, bool press, bool hold)> pendingKeys = new List<(KeyCode, bool, bool)>();
         private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        private static readonly List<Animator> changedAnimators = new List<Animator>();
+        private static readonly List<Component> changed = new List<Component>();
         private static string pendingScene;
         private static bool building;
         private static long order;
@@ -41,7 +41,7 @@ namespace StandIn
         public static void Reset(int seed)
         {
             BuildOrder.Clear(); builders.Clear(); objects.Clear(); components.Clear(); routines.Clear();
-            invokes.Clear(); toDestroy.Clear(); pendingKeys.Clear(); changedAnimators.Clear(); Resources.registry.Clear();
+            invokes.Clear(); toDestroy.Clear(); pendingKeys.Clear(); changed.Clear(); Resources.registry.Clear();
             Input.held.Clear(); Input.down.Clear(); Input.up.Clear(); Input.axes.Clear();
             Input.mousePosition = Vector3.zero;
             Time.time = 0;
@@ -63,17 +63,17 @@ namespace StandIn
             if (!building) Out.WriteLine(line);
         }
 
-        internal static void Changed(Animator animator)
+        internal static void Changed(Component c)
         {
-            if (!changedAnimators.Contains(animator)) changedAnimators.Add(animator);
+            if (!changed.Contains(c)) changed.Add(c);
         }
 
-        /// <summary>The animator stand-in's part of the screen: parameters that differ from the last frame.</summary>
-        private static void PrintAnimators()
+        /// <summary>The screen: animator parameters, texts and colours that differ from the last frame.</summary>
+        private static void PrintChanged()
         {
-            foreach (var a in changedAnimators)
-                if (!a.destroyed && !a.gameObject.isAsset) a.PrintChanges();
-            changedAnimators.Clear();
+            foreach (var c in changed)
+                if (!c.destroyed && !c.gameObject.isAsset) c.PrintChanges();
+            changed.Clear();
         }
 
         // ---- input from the host ----
@@ -354,7 +354,7 @@ namespace StandIn
             RunRoutinesAndInvokes();
             Each("LateUpdate", true);
             UpdateVisibility(false);
-            PrintAnimators();
+            PrintChanged();
             while (toDestroy.Count > 0)
             {
                 var list = toDestroy.ToArray();
@@ -384,11 +384,12 @@ namespace StandIn
             SceneName = name;
             Print("scene " + name);
             building = true;
-            try { builders[name](); }
+            // What the builder sets is the scene's first state, not a change: taken in unprinted.
+            try { builders[name](); PrintChanged(); }
             finally { building = false; }
             foreach (var c in components.ToArray())
                 if (!c.destroyed && c.gameObject.activeInHierarchy) Wake(c);
-            PrintAnimators();
+            PrintChanged();
         }
 
         /// <summary>OnBecameVisible/OnBecameInvisible on transitions; all invisible when the scene unloads.</summary>

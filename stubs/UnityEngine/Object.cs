@@ -199,6 +199,9 @@ namespace UnityEngine
         /// <summary>Called on the copy made by Instantiate, to give it its own mutable state.</summary>
         internal virtual void Cloned() { }
 
+        /// <summary>Prints what differs on screen from the last frame (Animator, Text, Graphic, Light).</summary>
+        internal virtual void PrintChanges() { }
+
         internal new Component MemberwiseClone() => (Component)base.MemberwiseClone();
     }
 

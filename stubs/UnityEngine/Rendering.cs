@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Animator (parameters printed when a script changes them), Camera,
-// renderers and lights. Nothing is drawn; a renderer's visibility is its place in a camera's view.
+// renderers and lights. Nothing is drawn; a renderer's visibility is its place in a camera's view; a
+// light's colour is printed once a frame when it has changed while shown.
 using System;
 using System.Collections.Generic;
 using StandIn;
@@ -21,7 +22,7 @@ namespace UnityEngine
 
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
 
-        internal void PrintChanges()
+        internal override void PrintChanges()
         {
             foreach (var pair in bools)
             {
@@ -108,6 +109,19 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public Color color = Color.white;
+        private Color _color = Color.white, shownColor = Color.white;
+
+        public Color color
+        {
+            get => _color;
+            set { _color = value; Engine.Changed(this); }
+        }
+
+        internal override void PrintChanges()
+        {
+            if (shownColor.Equals(_color)) return;
+            shownColor = _color;
+            if (gameObject.activeInHierarchy) Engine.Print("color " + gameObject.name + ": " + _color);
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's UI, scene management, navigation, event system and Resources.
-// A Text prints its new text when it changes while shown; nothing is drawn.
+// A Text's text and a Graphic's colour are printed once a frame, as the screen would show them, when
+// they have changed while shown; nothing is drawn.
 using System.Collections.Generic;
 using StandIn;
 
@@ -7,22 +8,38 @@ namespace UnityEngine.UI
 {
     public class Graphic : MonoBehaviour
     {
-        public Color color { get; set; } = Color.white;
+        private Color _color = Color.white, shownColor = Color.white;
+
+        public Color color
+        {
+            get => _color;
+            set { _color = value; Engine.Changed(this); }
+        }
+
+        internal override void PrintChanges()
+        {
+            if (shownColor.Equals(_color)) return;
+            shownColor = _color;
+            if (gameObject.activeInHierarchy) Engine.Print("color " + gameObject.name + ": " + _color);
+        }
     }
 
     public class Text : Graphic
     {
-        private string _text = "";
+        private string _text = "", shownText = "";
 
         public string text
         {
             get => _text;
-            set
-            {
-                if (_text == value) return;
-                _text = value;
-                if (gameObject.activeInHierarchy) Engine.Print("text " + gameObject.name + ": " + value);
-            }
+            set { _text = value; Engine.Changed(this); }
+        }
+
+        internal override void PrintChanges()
+        {
+            base.PrintChanges();
+            if (shownText == _text) return;
+            shownText = _text;
+            if (gameObject.activeInHierarchy) Engine.Print("text " + gameObject.name + ": " + _text);
         }
     }
 
