@@ -17,6 +17,7 @@ namespace Host
                 case "After_Menu": return AfterMenu;
                 case "Gameboard": return Gameboard;
                 case "Wuerfel": return Wuerfel;
+                case "AMQuiz": return AMQuiz;
                 default: return Placeholder;
             }
         }
