@@ -9,9 +9,7 @@ namespace Host
     {
         private static void AMQuiz()
         {
-            // A static floor whose top is at the characters' feet (y 0).
-            var floor = Obj("Floor", new Vector3(0, -0.5f, 0));
-            floor.AddComponent<BoxCollider>().size = new Vector3(12, 1, 4);
+            Floor("Floor", Vector3.zero, new Vector3(12, 1, 4));
             var spawn = Add<SpawnPlayers>("SpawnPlayers");
             spawn.spawnPositions = new[] { new Vector3(-3, 0, 0), new Vector3(-1, 0, 0), new Vector3(1, 0, 0), new Vector3(3, 0, 0) };
             spawn.roationSpawn = 180;
