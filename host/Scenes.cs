@@ -16,6 +16,7 @@ namespace Host
                 case "Main_Menu": return MainMenu;
                 case "After_Menu": return AfterMenu;
                 case "Gameboard": return Gameboard;
+                case "S-Bahn": return SBahn;
                 default: return Placeholder;
             }
         }
