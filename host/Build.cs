@@ -21,9 +21,12 @@ namespace Host
             Obj(name, position, active: active).AddComponent<T>();
 
         /// <summary>An FMOD emitter; enabling it plays it, disabling it stops it.</summary>
-        public static StudioEventEmitter Emitter(string name, bool on = false, GameObject parent = null)
+        public static StudioEventEmitter Emitter(string name, bool on = false, GameObject parent = null) =>
+            AddEmitter(Obj(name, parent: parent), on);
+
+        public static StudioEventEmitter AddEmitter(GameObject go, bool on = false)
         {
-            var e = Obj(name, parent: parent).AddComponent<StudioEventEmitter>();
+            var e = go.AddComponent<StudioEventEmitter>();
             e.PlayEvent = EmitterGameEvent.ObjectEnable;
             e.StopEvent = EmitterGameEvent.ObjectDisable;
             e.enabled = on;

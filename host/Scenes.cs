@@ -18,6 +18,7 @@ namespace Host
                 case "Gameboard": return Gameboard;
                 case "Wuerfel": return Wuerfel;
                 case "AMQuiz": return AMQuiz;
+                case "S-Bahn": return SBahn;
                 default: return Placeholder;
             }
         }
