@@ -16,6 +16,10 @@ namespace Host
                 case "Main_Menu": return MainMenu;
                 case "After_Menu": return AfterMenu;
                 case "Gameboard": return Gameboard;
+                case "Before_Minigame": return BeforeMinigame;
+                case "PastMinigameRanking": return PastMinigameRanking;
+                case "FinalEndScore": return FinalEndScore;
+                case "Endscreen": return Endscreen;
                 default: return Placeholder;
             }
         }
@@ -88,6 +92,7 @@ namespace Host
                 int row = i / 10, col = row % 2 == 0 ? i % 10 : 9 - i % 10;
                 Obj("Tile" + i, new Vector3(-2 * col, 0, -2 * row), tiles, TileTag(i));
             }
+            Add<BoxCollider>("Floor", new Vector3(-9, -0.5f, -4)).size = new Vector3(30, 1, 20);
             var board = Add<GameBoard>("GameBoard");
             board.countdownTime = 10;
             board.FadePanelAnim = Fade();

@@ -244,8 +244,8 @@ public class GameBoard : MonoBehaviour {
     }
 
     /// <summary>
-    /// Picks the next scene from the leader's tile. It needs at least one player and a leading
-    /// score below points.Count.
+    /// Picks the next scene from the leader's tile. It needs at least one player and, unless the
+    /// final ceremony loads, a leading score below points.Count.
     /// </summary>
     public void checkFirstPlayer()
     {
@@ -277,6 +277,7 @@ public class GameBoard : MonoBehaviour {
             GameObject.Find("ThemeQuiet").GetComponent<FMODUnity.StudioGlobalParameterTrigger>().enabled = true;
             Debug.Log("Lade FinalEndScore");
             SceneManager.LoadScene("FinalEndScore");
+            return;
         }
         else if (GameManager.prevFirstScore == 0 && firstScore == 0) {
             // Opening case: nobody has moved and no stop has been taken, so the first story

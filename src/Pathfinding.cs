@@ -36,7 +36,7 @@ public class Pathfinding : MonoBehaviour
         }
 
         //Wenn die Spielfigur das Zielfeld erreicht hat, zählt der Timer bis er 1,5 Sekunden überstiegen und spielt die Idle Animation ab.
-        if (Vector3.Distance(transform.position, GameBoard.points[score].transform.position) <= 0.5f)
+        if (Vector3.Distance(transform.position, GameBoard.points[score < 40 ? score : 40].transform.position) <= 0.5f)
         {
             GetComponent<Animator>().SetBool("run", false);
             // The timer only grows while the figure is within 0.5 units of its field and is never
