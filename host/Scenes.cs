@@ -19,6 +19,10 @@ namespace Host
                 case "Wuerfel": return Wuerfel;
                 case "AMQuiz": return AMQuiz;
                 case "S-Bahn": return SBahn;
+                case "Before_Minigame": return BeforeMinigame;
+                case "PastMinigameRanking": return PastMinigameRanking;
+                case "FinalEndScore": return FinalEndScore;
+                case "Endscreen": return Endscreen;
                 default: return Placeholder;
             }
         }
@@ -92,6 +96,7 @@ namespace Host
                 int row = i / 10, col = row % 2 == 0 ? i % 10 : 9 - i % 10;
                 Obj("Tile" + i, new Vector3(-2 * col, 0, -2 * row), tiles, TileTag(i));
             }
+            Floor("Floor", new Vector3(-9, 0, -4), new Vector3(30, 1, 20));
             var board = Add<GameBoard>("GameBoard");
             board.countdownTime = 10;
             board.FadePanelAnim = Fade();
