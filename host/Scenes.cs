@@ -16,6 +16,8 @@ namespace Host
                 case "Main_Menu": return MainMenu;
                 case "After_Menu": return AfterMenu;
                 case "Gameboard": return Gameboard;
+                case "1983_ErsteMedianight": return ErsteMedianight;
+                case "2004_25_JahreAM": return FuenfundzwanzigJahreAM;
                 default: return Placeholder;
             }
         }

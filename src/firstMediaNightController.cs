@@ -280,7 +280,7 @@ public class firstMediaNightController : MonoBehaviour{
         else if (gameFinito)
         {
             rbs[0].GetComponent<Animator>().SetBool("run", false);
-            rbs[0].GetComponent<Animator>().SetBool("looser", true);
+            rbs[0].GetComponent<Animator>().SetBool("loser", true);
             
             Vector3 positionSEE = new Vector3(rbs[0].transform.position.x, rbs[0].transform.position.y, rbs[0].transform.position.z);
             loser.gameObject.transform.position = positionSEE;
@@ -307,8 +307,8 @@ public class firstMediaNightController : MonoBehaviour{
         else if (gameFinito)
         {
             rbs[1].GetComponent<Animator>().SetBool("run", false);
-            rbs[1].GetComponent<Animator>().SetBool("looser", true);
-            Vector3 positionSEE1 = new Vector3(rbs[0].transform.position.x, rbs[0].transform.position.y, rbs[0].transform.position.z);
+            rbs[1].GetComponent<Animator>().SetBool("loser", true);
+            Vector3 positionSEE1 = new Vector3(rbs[1].transform.position.x, rbs[1].transform.position.y, rbs[1].transform.position.z);
             loser.gameObject.transform.position = positionSEE1;
             StartCoroutine(WaitLooser());
             
@@ -331,8 +331,8 @@ public class firstMediaNightController : MonoBehaviour{
         else if (gameFinito)
         {
             rbs[2].GetComponent<Animator>().SetBool("run", false);
-            rbs[2].GetComponent<Animator>().SetBool("looser", true);
-            Vector3 positionSEE3 = new Vector3(rbs[0].transform.position.x, rbs[0].transform.position.y, rbs[0].transform.position.z);
+            rbs[2].GetComponent<Animator>().SetBool("loser", true);
+            Vector3 positionSEE3 = new Vector3(rbs[2].transform.position.x, rbs[2].transform.position.y, rbs[2].transform.position.z);
             loser.gameObject.transform.position = positionSEE3;
             StartCoroutine(WaitLooser());
         }
@@ -353,8 +353,8 @@ public class firstMediaNightController : MonoBehaviour{
         else if (gameFinito)
         {
             rbs[3].GetComponent<Animator>().SetBool("run", false);
-            rbs[3].GetComponent<Animator>().SetBool("looser", true);
-            Vector3 positionSEE4 = new Vector3(rbs[0].transform.position.x, rbs[0].transform.position.y, rbs[0].transform.position.z);
+            rbs[3].GetComponent<Animator>().SetBool("loser", true);
+            Vector3 positionSEE4 = new Vector3(rbs[3].transform.position.x, rbs[3].transform.position.y, rbs[3].transform.position.z);
             loser.gameObject.transform.position = positionSEE4;
             StartCoroutine(WaitLooser());
         }

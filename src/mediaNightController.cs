@@ -428,7 +428,7 @@ public class mediaNightController : MonoBehaviour
                         // isInBox is indexed by controller slot, which stops Update from reading
                         // that slot's input.
                         isInBox[j] = true;
-                        rbs[i].GetComponent<Animator>().SetBool("winner", true);
+                        rbs[j].GetComponent<Animator>().SetBool("winner", true);
                     }
                 }
             }
