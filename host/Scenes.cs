@@ -23,6 +23,8 @@ namespace Host
                 case "PastMinigameRanking": return PastMinigameRanking;
                 case "FinalEndScore": return FinalEndScore;
                 case "Endscreen": return Endscreen;
+                case "1983_ErsteMedianight": return ErsteMedianight;
+                case "2004_25_JahreAM": return FuenfundzwanzigJahreAM;
                 default: return Placeholder;
             }
         }

@@ -37,6 +37,15 @@ namespace Tests
             return fresh;
         }
 
+        /// <summary>Runs frames until the line is printed (at most the given seconds); returns the lines printed.</summary>
+        public List<string> Until(string line, float seconds)
+        {
+            var lines = new List<string>();
+            for (int frame = 0; frame < seconds * 50 && !lines.Contains(line); frame++) lines.AddRange(Do("wait 0.02"));
+            Assert.Contains(line, lines);
+            return lines;
+        }
+
         private static Dictionary<FieldInfo, object> initial;
 
         /// <summary>Puts every static field of the game back to its value before the first run.</summary>
