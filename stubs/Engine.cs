@@ -77,6 +77,14 @@ namespace StandIn
             changed.Clear();
         }
 
+        /// <summary>A Graphic's or Light's colour, when it differs from the one last shown.</summary>
+        internal static void PrintColor(Component c, ref Color shown, Color color)
+        {
+            if (shown.Equals(color)) return;
+            shown = color;
+            if (c.gameObject.activeInHierarchy) Print("color " + c.gameObject.name + ": " + color);
+        }
+
         // ---- input from the host ----
 
         public static void Press(KeyCode key) => pendingKeys.Add((key, true, false));

@@ -16,12 +16,7 @@ namespace UnityEngine.UI
             set { _color = value; Engine.Changed(this); }
         }
 
-        internal override void PrintChanges()
-        {
-            if (shownColor.Equals(_color)) return;
-            shownColor = _color;
-            if (gameObject.activeInHierarchy) Engine.Print("color " + gameObject.name + ": " + _color);
-        }
+        internal override void PrintChanges() => Engine.PrintColor(this, ref shownColor, _color);
     }
 
     public class Text : Graphic
