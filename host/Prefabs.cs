@@ -32,7 +32,11 @@ namespace Host
             box.size = new Vector3(0.5f, 1, 0.5f);
             box.center = new Vector3(0, 0.5f, 0);
             root.AddComponent<Animator>();
-            Obj("Mesh", new Vector3(0, 0.5f, 0), root).AddComponent<SkinnedMeshRenderer>();
+            // The model's own units are a quarter of the world's: the push scripts size their hand
+            // hitbox in them (reaching out in front of the body); a box collider added to it fits the body.
+            var mesh = Obj("Mesh", new Vector3(0, 0.5f, 0), root);
+            mesh.transform.localScale = new Vector3(4, 4, 4);
+            mesh.AddComponent<SkinnedMeshRenderer>().localBounds = new Bounds(Vector3.zero, new Vector3(0.125f, 0.25f, 0.08f));
             if (tag != "Player_VFX") Emitter(tag, false, root);
             return root;
         }

@@ -16,6 +16,9 @@ namespace Host
                 case "Main_Menu": return MainMenu;
                 case "After_Menu": return AfterMenu;
                 case "Gameboard": return Gameboard;
+                case "2005_ErsteVFXStupro": return ErsteVfxStupro;
+                case "2019_40 Jahre AM": return FortyYears;
+                case "VFX_Random": return VfxRandom;
                 default: return Placeholder;
             }
         }

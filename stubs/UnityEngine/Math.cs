@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: the value types (Vector3, Quaternion with Unity's left-handed
-// Z-X-Y Euler order, Color), Mathf and a seedable Random.
+// Z-X-Y Euler order, Color, Bounds), Mathf and a seedable Random.
 using System;
 
 namespace UnityEngine
@@ -181,6 +181,14 @@ namespace UnityEngine
         public static Color cyan => new Color(0, 1, 1);
 
         public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
+    }
+
+    public struct Bounds
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; }
+
+        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
     }
 
     public static class Mathf

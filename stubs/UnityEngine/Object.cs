@@ -99,6 +99,12 @@ namespace UnityEngine
             if (type == typeof(Rigidbody) && GetComponent<Rigidbody>() != null) return null;
             var c = (Component)Activator.CreateInstance(type);
             Attach(c);
+            // Unity fits a box collider added next to a mesh to the mesh's box.
+            if (c is BoxCollider box && GetComponent<SkinnedMeshRenderer>() is SkinnedMeshRenderer mesh)
+            {
+                box.center = mesh.localBounds.center;
+                box.size = mesh.localBounds.size;
+            }
             Engine.Added(c);
             return c;
         }

@@ -85,7 +85,11 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public class SkinnedMeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer
+    {
+        /// <summary>The mesh's box in its object's space; a BoxCollider added to the object fits it.</summary>
+        public Bounds localBounds { get; set; } = new Bounds(Vector3.zero, Vector3.one);
+    }
 
     public class LineRenderer : Renderer
     {
