@@ -25,6 +25,9 @@ namespace Host
                 case "Endscreen": return Endscreen;
                 case "1983_ErsteMedianight": return ErsteMedianight;
                 case "2004_25_JahreAM": return FuenfundzwanzigJahreAM;
+                case "2005_ErsteVFXStupro": return ErsteVfxStupro;
+                case "2019_40 Jahre AM": return FortyYears;
+                case "VFX_Random": return VfxRandom;
                 default: return Placeholder;
             }
         }
