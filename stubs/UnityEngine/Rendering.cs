@@ -20,8 +20,6 @@ namespace UnityEngine
             Engine.Changed(this);
         }
 
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
-
         internal override void PrintChanges()
         {
             foreach (var pair in bools)

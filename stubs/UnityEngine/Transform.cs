@@ -13,8 +13,6 @@ namespace UnityEngine
         private Transform _parent;
         internal List<Transform> children = new List<Transform>();
 
-        public Vector3 localPosition { get => localPos; set => localPos = value; }
-        public Quaternion localRotation { get => localRot; set => localRot = value; }
         public Vector3 localScale { get => localScl; set => localScl = value; }
 
         public Vector3 lossyScale =>
@@ -39,8 +37,6 @@ namespace UnityEngine
             get => rotation * Vector3.forward;
             set => rotation = Quaternion.LookRotation(value, Vector3.up);
         }
-
-        public Vector3 up => rotation * Vector3.up;
 
         public Transform parent
         {
