@@ -68,6 +68,16 @@ namespace Host
             return floor;
         }
 
+        /// <summary>The scene's SpawnPlayers: the characters at the four places, turned and scaled.</summary>
+        public static SpawnPlayers Spawn(string name, float rotation, float scale, params Vector3[] places)
+        {
+            var spawn = Add<SpawnPlayers>(name);
+            spawn.spawnPositions = places;
+            spawn.roationSpawn = rotation;
+            spawn.spawnScale = scale;
+            return spawn;
+        }
+
         /// <summary>Every scene has the quit check (hold Start for more than 3 s).</summary>
         public static void ExitGame() => Add<ExitGame>("ExitGame");
     }

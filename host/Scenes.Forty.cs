@@ -12,10 +12,7 @@ namespace Host
         private static void FortyYears()
         {
             Floor("Stage", new Vector3(-2.5f, 0, 0.5f), new Vector3(17, 1, 15));
-            var spawn = Add<SpawnPlayers>("SpawnPlayers");
-            spawn.spawnPositions = new[] { new Vector3(-4, 0, -1), new Vector3(-1, 0, -1), new Vector3(-4, 0, 2), new Vector3(-1, 0, 2) };
-            spawn.roationSpawn = 180;
-            spawn.spawnScale = 1;
+            Spawn("SpawnPlayers", 180, 1, new Vector3(-4, 0, -1), new Vector3(-1, 0, -1), new Vector3(-4, 0, 2), new Vector3(-1, 0, 2));
             Emitters("walking", 4);
             foreach (var sound in new[] { "CutOut", "Cry", "Winner", "Finished" }) Emitter(sound);
             Emitter("40JahreTrack").gameObject.AddComponent<StudioGlobalParameterTrigger>().enabled = false;

@@ -73,10 +73,7 @@ namespace Host
             Floor("WallRight", new Vector3(6.5f, 3, -11), new Vector3(1, 3, 30));
             Floor("WallBack", new Vector3(0, 3, 4.5f), new Vector3(14, 3, 1));
             Floor("WallFront", new Vector3(0, 3, -26.5f), new Vector3(14, 3, 1));
-            var spawn = Add<SpawnPlayers>("SpawnPlayers");
-            spawn.spawnPositions = new[] { new Vector3(-1.5f, 0, 0), new Vector3(-0.5f, 0, 0), new Vector3(0.5f, 0, 0), new Vector3(1.5f, 0, 0) };
-            spawn.roationSpawn = 180;
-            spawn.spawnScale = 1;
+            Spawn("SpawnPlayers", 180, 1, new Vector3(-1.5f, 0, 0), new Vector3(-0.5f, 0, 0), new Vector3(0.5f, 0, 0), new Vector3(1.5f, 0, 0));
             var goal = Obj("GoalBox", new Vector3(0, 1, -20));
             var box = goal.AddComponent<BoxCollider>();
             box.size = new Vector3(6, 2, 4);

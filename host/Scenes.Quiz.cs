@@ -10,10 +10,7 @@ namespace Host
         private static void AMQuiz()
         {
             Floor("Floor", Vector3.zero, new Vector3(12, 1, 4));
-            var spawn = Add<SpawnPlayers>("SpawnPlayers");
-            spawn.spawnPositions = new[] { new Vector3(-3, 0, 0), new Vector3(-1, 0, 0), new Vector3(1, 0, 0), new Vector3(3, 0, 0) };
-            spawn.roationSpawn = 180;
-            spawn.spawnScale = 1;
+            Spawn("SpawnPlayers", 180, 1, new Vector3(-3, 0, 0), new Vector3(-1, 0, 0), new Vector3(1, 0, 0), new Vector3(3, 0, 0));
 
             var quiz = Add<QuizGame>("QuizGame");
             quiz.questionSize = 50;

@@ -18,10 +18,7 @@ namespace Host
             // A character landing on the track bed sounds the concrete.
             TrainSoundTrigger<concreteColissionSound>("Concrete", new Vector3(0, -0.75f, 6), new Vector3(120, 0.5f, 8));
 
-            var spawn = Add<SpawnPlayers>("SpawnPlayersTrain");
-            spawn.spawnPositions = new[] { new Vector3(-4.5f, 0, 0), new Vector3(-1.5f, 0, 0), new Vector3(1.5f, 0, 0), new Vector3(4.5f, 0, 0) };
-            spawn.roationSpawn = 0;
-            spawn.spawnScale = 1;
+            Spawn("SpawnPlayersTrain", 0, 1, new Vector3(-4.5f, 0, 0), new Vector3(-1.5f, 0, 0), new Vector3(1.5f, 0, 0), new Vector3(4.5f, 0, 0));
             foreach (var name in new[] { "walking1", "walking2", "walking3", "walking4", "TrainTrackObject", "TrainTrackLoud", "Gleis1SoundTrigger" })
                 Emitter(name);
             Trigger("GameBoardResetPara");

@@ -46,9 +46,7 @@ namespace Host
         private static void JumpStage()
         {
             Floor("Floor", new Vector3(-2, 0, 0), new Vector3(32, 1, 6)).layer = 8;
-            var spawn = Add<SpawnPlayers>("SpawnPlayers");
-            spawn.spawnPositions = new[] { new Vector3(-8, 0, 0), new Vector3(-6.5f, 0, 0), new Vector3(-5, 0, 0), new Vector3(-3.5f, 0, 0) };
-            spawn.spawnScale = 1;
+            Spawn("SpawnPlayers", 0, 1, new Vector3(-8, 0, 0), new Vector3(-6.5f, 0, 0), new Vector3(-5, 0, 0), new Vector3(-3.5f, 0, 0));
             Emitters("walking", 4);
             Emitter("Winner");
         }

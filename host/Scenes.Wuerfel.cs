@@ -9,9 +9,7 @@ namespace Host
         private static void Wuerfel()
         {
             Floor("Platform", Vector3.zero, new Vector3(8, 4, 8));
-            var spawn = Add<SpawnPlayers>("SpawnPlayers");
-            spawn.spawnPositions = new[] { new Vector3(-2, 0, -2), new Vector3(2, 0, -2), new Vector3(-2, 0, 2), new Vector3(2, 0, 2) };
-            spawn.spawnScale = 2;
+            Spawn("SpawnPlayers", 0, 2, new Vector3(-2, 0, -2), new Vector3(2, 0, -2), new Vector3(-2, 0, 2), new Vector3(2, 0, 2));
 
             var water = Obj("Water", new Vector3(0, -6, 0));
             var box = water.AddComponent<BoxCollider>();
