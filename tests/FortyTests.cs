@@ -11,13 +11,6 @@ namespace Tests
 {
     public class FortyTests
     {
-        private static Run ToForty()
-        {
-            var run = MenuTests.ToAfterMenu();
-            Engine.LoadNow("2019_40 Jahre AM");
-            return run;
-        }
-
         private static Transform Light => GameObject.Find("Spotlight").transform;
 
         /// <summary>Steers pads 1 and 2 into the spotlight, 1 left of 2, until both are there.</summary>
@@ -69,7 +62,7 @@ namespace Tests
         [Fact]
         public void LastOneInTheSpotlightWins()
         {
-            var run = ToForty();
+            var run = MenuTests.ToGame("2019_40 Jahre AM");
             var lines = run.Do("wait 4.1");
             Assert.Equal(new[] { "3", "2", "1", "START", "" }, lines.Where(l => l.StartsWith("text StartTimer:")).Select(l => l.Substring(17).Trim()));
             Assert.Contains("sound 40JahreTrack play", lines);
@@ -98,7 +91,7 @@ namespace Tests
         [Fact]
         public void LightTimeShrinksBySecondsDownToThree()
         {
-            var run = ToForty();
+            var run = MenuTests.ToGame("2019_40 Jahre AM");
             run.Do("wait 4.1");
             var control = UnityEngine.Object.FindObjectOfType<vierzigJahreController>();
             var times = new List<float>();
@@ -120,7 +113,7 @@ namespace Tests
         [Fact]
         public void NobodyInTheLightAllOutWithoutWinner()
         {
-            var run = ToForty();
+            var run = MenuTests.ToGame("2019_40 Jahre AM");
             var lines = run.Do("wait 14.1");
             InOrder(lines, "text Timer: 1", "sound CutOut play", "anim Film(Clone) loser=true", "anim CA(Clone) loser=true");
             Assert.DoesNotContain(lines, l => l.Contains("winner"));

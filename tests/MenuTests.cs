@@ -16,6 +16,14 @@ namespace Tests
             return run;
         }
 
+        /// <summary>Players 1 and 2 joined through the menus, then the game scene loaded as the board would.</summary>
+        internal static Run ToGame(string scene)
+        {
+            var run = ToAfterMenu();
+            Engine.LoadNow(scene);
+            return run;
+        }
+
         [Fact]
         public void IntroOpensCurtainAndUnlocksSelection()
         {

@@ -20,8 +20,7 @@ namespace Tests
         /// <summary>Menus with pads 1 and 2, then the quiz.</summary>
         private static (Run, QuizGame) ToQuiz()
         {
-            var run = MenuTests.ToAfterMenu();
-            Engine.LoadNow("AMQuiz");
+            var run = MenuTests.ToGame("AMQuiz");
             return (run, Object.FindObjectOfType<QuizGame>());
         }
 

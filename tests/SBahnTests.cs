@@ -8,18 +8,11 @@ namespace Tests
 {
     public class SBahnTests
     {
-        /// <summary>Pads 1 (Film, spawned at x -4.5) and 2 (CA, at x -1.5) on the platform of S-Bahn.</summary>
-        private static Run ToSBahn()
-        {
-            var run = MenuTests.ToAfterMenu();
-            Engine.LoadNow("S-Bahn");
-            return run;
-        }
-
+        // Pads 1 (Film, spawned at x -4.5) and 2 (CA, at x -1.5) on the platform of S-Bahn.
         [Fact]
         public void JumpIntoTheDoorBoardsAndScoresByTrain()
         {
-            var run = ToSBahn();
+            var run = MenuTests.ToGame("S-Bahn");
             var start = run.Do("wait 4.5", "axis DPadX2 1", "wait 0.3", "axis DPadX2 0");
             Assert.Equal(new[] { "3", "2", "1", "START", "" }, start.Where(l => l.StartsWith("text StartTimer")).Select(l => l.Substring(17).Trim()));
             Assert.Contains("anim CA(Clone) run=true", start);
@@ -52,7 +45,7 @@ namespace Tests
         [Fact]
         public void AfterTheFifthTrainTheGameEndsWithoutPoints()
         {
-            var run = ToSBahn();
+            var run = MenuTests.ToGame("S-Bahn");
             // Film jumps after the door has passed and hits the train's side.
             Assert.Contains("sound TrainSide play", run.Do("wait 7.4", "press Joystick1Button0", "wait 0.4"));
             var lines = run.Do("wait 37");

@@ -40,8 +40,7 @@ namespace Tests
         [Fact]
         public void JumpTheObstaclesLastOneStandingWins()
         {
-            var run = MenuTests.ToAfterMenu();
-            Engine.LoadNow("VFX_Random");
+            var run = MenuTests.ToGame("VFX_Random");
             var lines = run.Do("wait 4.1");
             Assert.Equal(new[] { "3", "2", "1", "START", "" }, lines.Where(l => l.StartsWith("text Countdown:")).Select(l => l.Substring(16).Trim()));
             Assert.Contains("sound ThemeVFXRandom play", lines);
@@ -64,8 +63,7 @@ namespace Tests
         [Fact]
         public void TwoJumpsThenNoInputUntilBackOnTheFloor()
         {
-            var run = MenuTests.ToAfterMenu();
-            Engine.LoadNow("VFX_Random");
+            var run = MenuTests.ToGame("VFX_Random");
             run.Do("wait 4");
             var lines = run.Do("press Joystick1Button0", "wait 0.2", "press Joystick1Button0", "wait 0.2", "press Joystick1Button0", "axis DPadX1 1", "wait 0.2", "axis DPadX1 0");
             Assert.Equal(2, lines.Count(l => l == "sound JumpSound(Clone) play"));

@@ -11,8 +11,7 @@ namespace Tests
         [Fact]
         public void PushedIntoTheWaterIsOutAndTheLastDryOneWins()
         {
-            var run = MenuTests.ToAfterMenu();
-            Engine.LoadNow("Wuerfel");
+            var run = MenuTests.ToGame("Wuerfel");
             var countdown = run.Do("wait 4.1");
             Assert.Equal(new[] { "3", "2", "1", "START", "" }, countdown.Where(l => l.StartsWith("text StartTimer")).Select(l => l.Substring(17).Trim()));
             var film = GameObject.FindWithTag("Player_Film").transform;
