@@ -16,6 +16,9 @@ namespace Host
                 case "Main_Menu": return MainMenu;
                 case "After_Menu": return AfterMenu;
                 case "Gameboard": return Gameboard;
+                case "1979_Bewerbung": return Bewerbung;
+                case "1981_ErsteFilmstupro": return ErsteFilmstupro;
+                case "1998_AnbauValvivo": return AnbauValvivo;
                 default: return Placeholder;
             }
         }
