@@ -28,6 +28,9 @@ namespace Host
                 case "2005_ErsteVFXStupro": return ErsteVfxStupro;
                 case "2019_40 Jahre AM": return FortyYears;
                 case "VFX_Random": return VfxRandom;
+                case "1979_Bewerbung": return Bewerbung;
+                case "1981_ErsteFilmstupro": return ErsteFilmstupro;
+                case "1998_AnbauValvivo": return AnbauValvivo;
                 default: return Placeholder;
             }
         }

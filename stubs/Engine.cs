@@ -264,6 +264,8 @@ namespace StandIn
             return methods[(type, name)] = m;
         }
 
+        internal static bool Has(Component c, string name) => Find(c.GetType(), name) != null;
+
         internal static void Send(Component c, string name, object arg = null) => Call(c, name, arg, false);
 
         /// <summary>Calls a message on a component; an exception is logged and the game goes on.</summary>

@@ -43,12 +43,55 @@ namespace StandIn
 
         private static bool Dynamic(Rigidbody b) => b != null && !b.isKinematic;
 
-        private static List<BoxCollider> Colliders()
+        /// <summary>An active collider with its body and its box in the world, taken once a pass.</summary>
+        private sealed class Entry
         {
-            var list = new List<BoxCollider>();
+            public BoxCollider collider;
+            public Rigidbody body;
+            public bool dynamic, listens;
+            public Box box;
+        }
+
+        private static List<Entry> Entries()
+        {
+            var list = new List<Entry>();
             foreach (var c in Engine.LiveComponents())
-                if (c is BoxCollider box && !box.destroyed && box.Running) list.Add(box);
+                if (c is BoxCollider box && !box.destroyed && box.Running)
+                {
+                    var body = Body(box);
+                    bool listens = Listens(box.gameObject) || (body != null && Listens(body.gameObject));
+                    list.Add(new Entry { collider = box, body = body, dynamic = Dynamic(body), listens = listens, box = Bounds(box) });
+                }
             return list;
+        }
+
+        /// <summary>Whether a script on the object takes trigger or collision messages.</summary>
+        private static bool Listens(GameObject go)
+        {
+            foreach (var c in go.components)
+                if (c is MonoBehaviour && Array.Exists(messages, m => Engine.Has(c, m))) return true;
+            return false;
+        }
+
+        private static readonly string[] messages = { "OnTriggerEnter", "OnTriggerStay", "OnTriggerExit", "OnCollisionEnter" };
+
+        /// <summary>Sort and sweep along x: the pairs of different bodies (or a body and a static
+        /// collider) whose boxes, grown by the margin, meet, where a body moves (to push apart) or a
+        /// script listens (for messages, then in the colliders' creation order).</summary>
+        private static List<(Entry a, Entry b)> Pairs(List<Entry> list, float margin, bool forMessages)
+        {
+            list.Sort((p, q) => p.box.min.x.CompareTo(q.box.min.x));
+            var pairs = new List<(Entry, Entry)>();
+            for (int i = 0; i < list.Count; i++)
+                for (int j = i + 1; j < list.Count && list[j].box.min.x <= list[i].box.max.x + margin; j++)
+                {
+                    Entry a = list[i], b = list[j];
+                    if (a.body == b.body || (forMessages ? !a.listens && !b.listens : !a.dynamic && !b.dynamic) || !a.box.Overlaps(b.box, margin)) continue;
+                    pairs.Add(a.collider.order < b.collider.order ? (a, b) : (b, a));
+                }
+            if (forMessages) pairs.Sort((p, q) => p.Item1.collider.order != q.Item1.collider.order
+                ? p.Item1.collider.order.CompareTo(q.Item1.collider.order) : p.Item2.collider.order.CompareTo(q.Item2.collider.order));
+            return pairs;
         }
 
         internal static void Step()
@@ -63,11 +106,17 @@ namespace StandIn
                 b.velocity = Frozen(b, v);
                 b.transform.position += b.velocity * dt;
             }
-            var colliders = Colliders();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
-                    Resolve(colliders[i], colliders[j]);
-            Messages(colliders);
+            var entries = Entries();
+            var byBody = new Dictionary<Rigidbody, List<Entry>>();
+            foreach (var e in entries)
+                if (e.dynamic)
+                {
+                    if (!byBody.TryGetValue(e.body, out var list)) byBody[e.body] = list = new List<Entry>();
+                    list.Add(e);
+                }
+            foreach (var (a, b) in Pairs(entries, contact, false))
+                Resolve(a, b, byBody);
+            Messages(Pairs(Entries(), contact, true));
         }
 
         private static Vector3 Frozen(Rigidbody b, Vector3 v)
@@ -77,26 +126,26 @@ namespace StandIn
                 (f & RigidbodyConstraints.FreezePositionY) != 0 ? 0 : v.y, (f & RigidbodyConstraints.FreezePositionZ) != 0 ? 0 : v.z);
         }
 
-        private static void Resolve(BoxCollider a, BoxCollider b)
+        /// <summary>Pushes two overlapping solid boxes apart; the moved bodies' boxes move along.</summary>
+        private static void Resolve(Entry a, Entry b, Dictionary<Rigidbody, List<Entry>> byBody)
         {
-            if (a.isTrigger || b.isTrigger) return;
-            Rigidbody ra = Body(a), rb = Body(b);
-            if (ra == rb || (!Dynamic(ra) && !Dynamic(rb))) return;
-            Box ba = Bounds(a), bb = Bounds(b);
+            if (a.collider.isTrigger || b.collider.isTrigger) return;
+            Box ba = a.box, bb = b.box;
             if (!ba.Overlaps(bb, 0)) return;
+            Rigidbody ra = a.body, rb = b.body;
             // Axis of least overlap and the direction that moves a out of b.
             float[] push = { bb.max.x - ba.min.x, ba.max.x - bb.min.x, bb.max.y - ba.min.y, ba.max.y - bb.min.y, bb.max.z - ba.min.z, ba.max.z - bb.min.z };
             int best = 0;
             for (int k = 1; k < 6; k++) if (push[k] < push[best]) best = k;
             Vector3 axis = new Vector3(best / 2 == 0 ? 1 : 0, best / 2 == 1 ? 1 : 0, best / 2 == 2 ? 1 : 0) * (best % 2 == 0 ? 1 : -1);
             float depth = push[best];
-            if (!Dynamic(rb)) Separate(ra, axis, depth);
-            else if (!Dynamic(ra)) Separate(rb, -axis, depth);
+            if (!b.dynamic) Separate(ra, axis, depth, byBody);
+            else if (!a.dynamic) Separate(rb, -axis, depth, byBody);
             else
             {
                 float share = rb.mass / (ra.mass + rb.mass);
-                ra.transform.position += Frozen(ra, axis * (depth * share));
-                rb.transform.position -= Frozen(rb, axis * (depth * (1 - share)));
+                Move(ra, axis * (depth * share), byBody);
+                Move(rb, -axis * (depth * (1 - share)), byBody);
                 float va = Vector3.Dot(ra.velocity, axis), vb = Vector3.Dot(rb.velocity, axis);
                 if (va - vb < 0)
                 {
@@ -107,10 +156,21 @@ namespace StandIn
             }
         }
 
-        /// <summary>Moves a body out of a solid it can't move, stops it along that axis; ground friction on top.</summary>
-        private static void Separate(Rigidbody body, Vector3 axis, float depth)
+        private static void Move(Rigidbody body, Vector3 shift, Dictionary<Rigidbody, List<Entry>> byBody)
         {
-            body.transform.position += Frozen(body, axis * depth);
+            shift = Frozen(body, shift);
+            body.transform.position += shift;
+            foreach (var e in byBody[body])
+            {
+                e.box.min += shift;
+                e.box.max += shift;
+            }
+        }
+
+        /// <summary>Moves a body out of a solid it can't move, stops it along that axis; ground friction on top.</summary>
+        private static void Separate(Rigidbody body, Vector3 axis, float depth, Dictionary<Rigidbody, List<Entry>> byBody)
+        {
+            Move(body, axis * depth, byBody);
             Vector3 v = body.velocity;
             float into = Vector3.Dot(v, axis);
             if (into < 0) v -= axis * into;
@@ -123,24 +183,19 @@ namespace StandIn
             body.velocity = v;
         }
 
-        private static void Messages(List<BoxCollider> colliders)
+        private static void Messages(List<(Entry a, Entry b)> pairs)
         {
             var now = new HashSet<(Collider, Collider)>();
-            var boxes = new Dictionary<BoxCollider, Box>();
-            foreach (var c in colliders) boxes[c] = Bounds(c);
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
-                {
-                    BoxCollider a = colliders[i], b = colliders[j];
-                    Rigidbody ra = Body(a), rb = Body(b);
-                    if ((ra == null && rb == null) || ra == rb) continue;
-                    bool trigger = a.isTrigger || b.isTrigger;
-                    if (!boxes[a].Overlaps(boxes[b], trigger ? 0 : contact)) continue;
-                    now.Add((a, b));
-                    bool entered = !touching.Contains((a, b));
-                    if (trigger) Send(a, b, entered ? "OnTriggerEnter" : "OnTriggerStay", null);
-                    else if (entered) Send(a, b, "OnCollisionEnter", true);
-                }
+            foreach (var (ea, eb) in pairs)
+            {
+                BoxCollider a = ea.collider, b = eb.collider;
+                bool trigger = a.isTrigger || b.isTrigger;
+                if (trigger && !ea.box.Overlaps(eb.box, 0)) continue;
+                now.Add((a, b));
+                bool entered = !touching.Contains((a, b));
+                if (trigger) Send(a, b, entered ? "OnTriggerEnter" : "OnTriggerStay", null);
+                else if (entered) Send(a, b, "OnCollisionEnter", true);
+            }
             foreach (var (a, b) in touching)
                 if (!now.Contains((a, b)) && (a.isTrigger || b.isTrigger) && !a.destroyed && !b.destroyed) Send(a, b, "OnTriggerExit", null);
             touching = now;
@@ -165,9 +220,10 @@ namespace StandIn
         {
             hit = default;
             float nearest = float.MaxValue;
-            foreach (var c in Colliders())
+            foreach (var entry in Entries())
             {
-                Box box = Bounds(c);
+                BoxCollider c = entry.collider;
+                Box box = entry.box;
                 float tmin = 0, tmax = float.MaxValue;
                 Vector3 normal = Vector3.zero;
                 bool missed = false;

@@ -114,7 +114,7 @@ namespace Tests
             // Pad 3 has not joined; pad 1 pressing twice pings once.
             Assert.Empty(run.Do("press Joystick3Button0"));
             Assert.Equal(new[] { "show Check1", "sound Bing3 play" }, run.Do("press Joystick1Button0", "press Joystick1Button0"));
-            lines = run.Do("press Joystick2Button0", "wait 2.1");
+            lines = run.Do("press Joystick2Button0").Concat(run.Until("scene 1979_Bewerbung", 2.1f)).ToList();
             Assert.Equal(new[] { "show Check2", "sound Bing4 play", "param GameBoardParameter", "anim FadePanel isReady=true", "scene 1979_Bewerbung" },
                 lines.Where(l => !l.Contains("HowTo")));
             Assert.Equal(0, GameManager.firstStoryGame);
