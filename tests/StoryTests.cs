@@ -9,21 +9,12 @@ namespace Tests
 {
     public class StoryTests
     {
-        /// <summary>Through the menus with pads 1 (Film) and 2 (CA), then the game as Before_Minigame would load it.</summary>
-        private static Run ToStory(string scene)
-        {
-            var run = MenuTests.ToAfterMenu();
-            run.Do();
-            Engine.LoadNow(scene);
-            return run;
-        }
-
         private static string[] Presses(int count, string keys) => Enumerable.Repeat("press " + keys, count).ToArray();
 
         [Fact]
         public void TypingRaceEndsWhenTheFirstHasTypedAllRowsAndRanksByPresses()
         {
-            var run = ToStory("1979_Bewerbung");
+            var run = MenuTests.ToGame("1979_Bewerbung");
             var start = run.Do("wait 3.1");
             Assert.Equal(new[] { "3", "2", "1", "START" }, start.Where(l => l.StartsWith("text Countdown: ")).Select(l => l.Substring(16)));
             Assert.Contains("anim CA(Clone) writing=true", start);
@@ -48,7 +39,7 @@ namespace Tests
         [Fact]
         public void SwayingCameraPutsOutWhoLeavesTheViewAndTheLastInViewWins()
         {
-            var run = ToStory("1981_ErsteFilmstupro");
+            var run = MenuTests.ToGame("1981_ErsteFilmstupro");
             var start = run.Do("wait 4.1");
             Assert.Equal(new[] { "3", "2", "1", "START", "" }, start.Where(l => l.StartsWith("text Countdown: ")).Select(l => l.Substring(16)));
             Assert.Contains("sound FilmSoundtrack play", start);
@@ -80,9 +71,24 @@ namespace Tests
         }
 
         [Fact]
+        public void FilmPushKnocksATouchingRivalAway()
+        {
+            var run = MenuTests.ToGame("1981_ErsteFilmstupro");
+            run.Do("wait 4.1");
+            var film = GameObject.FindWithTag("Player_Film").transform;
+            // Film runs right, CA left: they meet; then pad 2's A knocks Film, touching CA's hitbox, away to the left.
+            run.Do("axis DPadX1 1", "axis DPadX2 -1", "wait 0.6", "axis DPadX1 0", "axis DPadX2 0", "wait 0.3");
+            float before = film.position.x;
+            var push = run.Do("press Joystick2Button0", "wait 0.3");
+            Assert.Contains("anim CA(Clone) push=true", push);
+            Assert.Contains("sound PunchSound(Clone) play", push);
+            Assert.True(film.position.x < before - 0.5f, "Film at " + film.position.x + ", was " + before);
+        }
+
+        [Fact]
         public void EachPlayerBuildsWithAHundredPressesAndIsRankedInFinishingOrder()
         {
-            var run = ToStory("1998_AnbauValvivo");
+            var run = MenuTests.ToGame("1998_AnbauValvivo");
             var start = run.Do("wait 4.1");
             Assert.Equal(new[] { "3", "2", "1", "START", "" }, start.Where(l => l.StartsWith("text StartTimer: ")).Select(l => l.Substring(17)));
             Assert.Equal(new[] { "hide Part1", "hide Part2", "hide Part3", "hide Part4" }, start.Where(l => l.StartsWith("hide")));
