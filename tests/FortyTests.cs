@@ -64,14 +64,14 @@ namespace Tests
         {
             var run = MenuTests.ToGame("2019_40 Jahre AM");
             var lines = run.Do("wait 4.1");
-            Assert.Equal(new[] { "3", "2", "1", "START", "" }, lines.Where(l => l.StartsWith("text StartTimer:")).Select(l => l.Substring(17).Trim()));
+            Assert.Equal(new[] { "3", "2", "1", "START", "" }, Run.Texts(lines, "StartTimer"));
             Assert.Contains("sound 40JahreTrack play", lines);
 
             // Both stand in the first light: nobody is out and the next light has a second less.
             var control = UnityEngine.Object.FindObjectOfType<vierzigJahreController>();
             lines.AddRange(IntoTheLight(run));
             while (control.timeToNextLight == 10) lines.AddRange(run.Do("wait 0.02"));
-            Assert.Equal(new[] { "10", "9", "8", "7", "6", "5", "4", "3", "2", "1", "10" }, lines.Where(l => l.StartsWith("text Timer:")).Select(l => l.Substring(12)));
+            Assert.Equal(new[] { "10", "9", "8", "7", "6", "5", "4", "3", "2", "1", "10" }, Run.Texts(lines, "Timer"));
             Assert.DoesNotContain(lines, l => l.Contains("loser"));
             Assert.Equal(9, control.timeToNextLight);
 

@@ -28,7 +28,7 @@ namespace Tests
         {
             var run = ToRace("1983_ErsteMedianight");
             var start = run.Do("wait 4.1");
-            Assert.Equal(new[] { "3", "2", "1", "START", "" }, start.Where(l => l.StartsWith("text StartTimer")).Select(l => l.Substring(17).Trim()));
+            Assert.Equal(new[] { "3", "2", "1", "START", "" }, Run.Texts(start, "StartTimer"));
             Assert.Contains("sound SecretTrack play", start);
 
             // Pad 3 steps aside (DPadX -1 moves along +x here) and stays; pads 1 and 2 run for the goal.

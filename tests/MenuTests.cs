@@ -58,7 +58,7 @@ namespace Tests
             Assert.Single(GameManager.player);
 
             var lines = run.Do("press Joystick4Button0", "wait 12");
-            var countdown = lines.Where(l => l.StartsWith("text Countdown")).Select(l => l.Substring(16));
+            var countdown = Run.Texts(lines, "Countdown");
             Assert.Equal(new[] { "10", "9", "8", "7", "6", "5", "4", "3", "2", "1", "START" }, countdown);
             Assert.True(lines.IndexOf("anim FadePanel isReady=true") < lines.IndexOf("scene After_Menu"));
             Assert.Equal(new[] { (1, 0), (4, 3) }, GameManager.player.Select(p => (p.joystickNumber, p.tagIndex)));

@@ -29,7 +29,7 @@ namespace Tests
         {
             var (run, quiz) = ToQuiz();
             var all = run.Do("wait 4.1");
-            Assert.Equal(new[] { "3", "2", "1", "START", "" }, all.Where(l => l.StartsWith("text StartTimer: ")).Select(l => l.Substring(17)));
+            Assert.Equal(new[] { "3", "2", "1", "START", "" }, Run.Texts(all, "StartTimer"));
             string green = Color.green.ToString(), red = Color.red.ToString();
             for (int question = 1; question <= 4; question++)
             {
@@ -49,7 +49,7 @@ namespace Tests
                 all.AddRange(locked.Concat(reveal).Concat(run.Do("wait 2")));
             }
             var countdown = new[] { "9", "8", "7", "6", "5", "4", "3", "2", "1", "" };
-            Assert.Equal(Enumerable.Repeat(countdown, 4).SelectMany(c => c), all.Where(l => l.StartsWith("text Time: ")).Select(l => l.Substring(11)).Take(40));
+            Assert.Equal(Enumerable.Repeat(countdown, 4).SelectMany(c => c), Run.Texts(all, "Time").Take(40));
 
             all.AddRange(run.Do("wait 5.5"));
             int endstand = all.IndexOf("text Question: Endstand"), fade = all.IndexOf("anim FadePanel isReady=true");

@@ -37,6 +37,10 @@ namespace Tests
             return fresh;
         }
 
+        /// <summary>The texts that the object showed in these lines, in order.</summary>
+        public static IEnumerable<string> Texts(IEnumerable<string> lines, string name) =>
+            lines.Where(l => l.StartsWith("text " + name + ": ")).Select(l => l.Substring(name.Length + 7));
+
         /// <summary>Runs frames until the line is printed (at most the given seconds); returns the lines printed.</summary>
         public List<string> Until(string line, float seconds)
         {

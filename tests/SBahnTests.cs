@@ -14,7 +14,7 @@ namespace Tests
         {
             var run = MenuTests.ToGame("S-Bahn");
             var start = run.Do("wait 4.5", "axis DPadX2 1", "wait 0.3", "axis DPadX2 0");
-            Assert.Equal(new[] { "3", "2", "1", "START", "" }, start.Where(l => l.StartsWith("text StartTimer")).Select(l => l.Substring(17).Trim()));
+            Assert.Equal(new[] { "3", "2", "1", "START", "" }, Run.Texts(start, "StartTimer"));
             Assert.Contains("anim CA(Clone) run=true", start);
             Assert.Contains("sound walking2 play", start);
             Assert.True(GameObject.FindWithTag("Player_CA").transform.position.x > -1);
@@ -49,7 +49,7 @@ namespace Tests
             // Film jumps after the door has passed and hits the train's side.
             Assert.Contains("sound TrainSide play", run.Do("wait 7.4", "press Joystick1Button0", "wait 0.4"));
             var lines = run.Do("wait 37");
-            Assert.Equal(new[] { "4", "3", "2", "1", "0" }, lines.Where(l => l.StartsWith("text TrainsLeft")).Select(l => l.Substring(17)));
+            Assert.Equal(new[] { "4", "3", "2", "1", "0" }, Run.Texts(lines, "TrainsLeft"));
             Assert.Equal("scene PastMinigameRanking", lines.Last(l => l.StartsWith("scene")));
             Assert.Equal(new[] { "Player_CA", "Player_Film" }, RankingManager.playerObjectRankList.OrderBy(t => t));
             Assert.All(GameManager.player, p => Assert.Equal(0, p.temporaryScore));

@@ -16,7 +16,7 @@ namespace Tests
         {
             var run = MenuTests.ToGame("1979_Bewerbung");
             var start = run.Do("wait 3.1");
-            Assert.Equal(new[] { "3", "2", "1", "START" }, start.Where(l => l.StartsWith("text Countdown: ")).Select(l => l.Substring(16)));
+            Assert.Equal(new[] { "3", "2", "1", "START" }, Run.Texts(start, "Countdown"));
             Assert.Contains("anim CA(Clone) writing=true", start);
 
             // Pad 1 drains its first row (15 presses) and a third of the second; pad 2 keeps up.
@@ -41,7 +41,7 @@ namespace Tests
         {
             var run = MenuTests.ToGame("1981_ErsteFilmstupro");
             var start = run.Do("wait 4.1");
-            Assert.Equal(new[] { "3", "2", "1", "START", "" }, start.Where(l => l.StartsWith("text Countdown: ")).Select(l => l.Substring(16)));
+            Assert.Equal(new[] { "3", "2", "1", "START", "" }, Run.Texts(start, "Countdown"));
             Assert.Contains("sound FilmSoundtrack play", start);
 
             // A shows the push; pad 2 runs up the picture, then stands.
@@ -90,7 +90,7 @@ namespace Tests
         {
             var run = MenuTests.ToGame("1998_AnbauValvivo");
             var start = run.Do("wait 4.1");
-            Assert.Equal(new[] { "3", "2", "1", "START", "" }, start.Where(l => l.StartsWith("text StartTimer: ")).Select(l => l.Substring(17)));
+            Assert.Equal(new[] { "3", "2", "1", "START", "" }, Run.Texts(start, "StartTimer"));
             Assert.Equal(new[] { "hide Part1", "hide Part2", "hide Part3", "hide Part4" }, start.Where(l => l.StartsWith("hide")));
 
             // Each press drops bricks at the player's spot; pad 2 stays behind and finishes second.

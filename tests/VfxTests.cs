@@ -42,7 +42,7 @@ namespace Tests
         {
             var run = MenuTests.ToGame("VFX_Random");
             var lines = run.Do("wait 4.1");
-            Assert.Equal(new[] { "3", "2", "1", "START", "" }, lines.Where(l => l.StartsWith("text Countdown:")).Select(l => l.Substring(16).Trim()));
+            Assert.Equal(new[] { "3", "2", "1", "START", "" }, Run.Texts(lines, "Countdown"));
             Assert.Contains("sound ThemeVFXRandom play", lines);
 
             // D-pad +1 runs toward -x, away from the kill zone.

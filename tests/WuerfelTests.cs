@@ -13,7 +13,7 @@ namespace Tests
         {
             var run = MenuTests.ToGame("Wuerfel");
             var countdown = run.Do("wait 4.1");
-            Assert.Equal(new[] { "3", "2", "1", "START", "" }, countdown.Where(l => l.StartsWith("text StartTimer")).Select(l => l.Substring(17).Trim()));
+            Assert.Equal(new[] { "3", "2", "1", "START", "" }, Run.Texts(countdown, "StartTimer"));
             var film = GameObject.FindWithTag("Player_Film").transform;
             var ca = GameObject.FindWithTag("Player_CA").transform;
 
