@@ -245,7 +245,7 @@ namespace StandIn
                 }
                 if (missed || tmin >= nearest) continue;
                 nearest = tmin;
-                hit = new RaycastHit { point = ray.origin + ray.direction * tmin, normal = normal, collider = c };
+                hit = new RaycastHit { point = ray.origin + ray.direction * tmin, normal = normal };
             }
             return nearest < float.MaxValue;
         }

@@ -71,7 +71,6 @@ namespace UnityEngine
     {
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
-        public Collider collider { get; internal set; }
     }
 
     public static class Physics
