@@ -51,7 +51,9 @@ namespace Host
 
             var cloth = Add<ClothMovement>("Curtain");
             cloth.cloth1 = Obj("CurtainLeft", new Vector3(-5, 0, 0));
-            cloth.cloth2 = Obj("CurtainRight", new Vector3(15, 0, 0));
+            // Turned about y, so the shared direction carries the right half back towards the stop point.
+            cloth.cloth2 = Obj("CurtainRight", new Vector3(25, 0, 0));
+            cloth.cloth2.transform.rotation = Quaternion.Euler(0, 180, 0);
             cloth.direction = 1;
             cloth.xPositionToHold = 10;
             cloth.clothSpeed = 20;

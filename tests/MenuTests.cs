@@ -37,6 +37,15 @@ namespace Tests
                 "anim Select rueberfahren=true", "param CrowdSound", "sound CurtainMoveL play", "sound CurtainMoveR play", "sound MainSoundtrack play" })
                 Assert.Contains(expected, lines);
             Assert.True(CameraMovement.animationDone);
+
+            // Both curtain halves come to rest at the stop point and stay there.
+            run.Do("wait 2");
+            var left = UnityEngine.GameObject.Find("CurtainLeft").transform;
+            var right = UnityEngine.GameObject.Find("CurtainRight").transform;
+            float[] rest = { left.position.x, right.position.x };
+            run.Do("wait 2");
+            Assert.Equal(rest, new[] { left.position.x, right.position.x });
+            Assert.All(rest, x => Assert.InRange(x, 9.5f, 10.5f));
             Assert.Contains("anim TV(Clone) idle=true", run.Do("press Joystick1Button1", "wait 0.1"));
         }
 
