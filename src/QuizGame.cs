@@ -796,10 +796,10 @@ public class QuizGame : MonoBehaviour {
         // timer keeps counting in Update, so the lights change colour about every 0.3 s. The first
         // change happens at once, because timer still holds the time spent on the questions.
         if (timer > 0.3) {
-                    playerLights[0].color = new Color(Random.Range(0, 255), Random.Range(0, 255), Random.Range(0, 255));
-                    playerLights[1].color = new Color(Random.Range(0, 255), Random.Range(0, 255), Random.Range(0, 255));
-                    playerLights[2].color = new Color(Random.Range(0, 255), Random.Range(0, 255), Random.Range(0, 255));
-                    playerLights[3].color = new Color(Random.Range(0, 255), Random.Range(0, 255), Random.Range(0, 255));
+                    playerLights[0].color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
+                    playerLights[1].color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
+                    playerLights[2].color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
+                    playerLights[3].color = new Color(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
                     timer = 0;
                 }
 
@@ -887,10 +887,14 @@ public class QuizGame : MonoBehaviour {
     }
     /// <summary>
     /// Scans askedQuestions. On a match it draws a fresh id and checks it again, returning the
-    /// first id not yet in the list.
+    /// first id not yet in the list. Once every id is in the list, the list starts over.
     /// </summary>
     public int testIfAlreadyAsked(int id) {
         bool exist = false;
+        // alle Fragen schon gestellt -> sie dürfen wieder drankommen
+        if (askedQuestions.Count >= questionSize) {
+            askedQuestions.Clear();
+        }
 
         for (int i = 0; i < askedQuestions.Count; i++) {
             if (askedQuestions[i] == id) {

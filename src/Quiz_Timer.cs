@@ -64,7 +64,8 @@ public class Quiz_Timer : MonoBehaviour
             {
                 time.text = string.Empty;
             }
-            if ((int)actualTime == 10)
+            // In der ersten Sekunde jeder Runde (bei 10 s Rundenzeit zeigt der Timer 9)
+            if ((int)actualTime == (int)timePerRound - 1)
             {
                 GameObject.Find("Sound").GetComponent<FMODUnity.StudioEventEmitter>().enabled = true;
                 GameObject.Find("AllWrong").GetComponent<FMODUnity.StudioGlobalParameterTrigger>().enabled = false;

@@ -240,9 +240,9 @@ public class VFXcontrol : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        // Any tagged collider other than VFX_Object counts as a player hit. Its tag is appended,
-        // so the list order is the order of elimination.
-        if (other.tag != "VFX_Object" && other.tag != "Untagged")
+        // Any tagged collider other than VFX_Object counts as a player hit, once per tag. Its tag is
+        // appended, so the list order is the order of elimination.
+        if (other.tag != "VFX_Object" && other.tag != "Untagged" && !RankingManager.playerObjectRankList.Contains(other.tag))
         {
             RankingManager.playerObjectRankList.Add(other.tag);
             playerAmmount -= 1;
@@ -258,8 +258,11 @@ public class VFXcontrol : MonoBehaviour
             {
                 if (CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]] == other.tag)
                 {
-                    // Blocks this slot's input from now on. Nothing in this class clears it again.
+                    // Blocks this slot's input from now on. Nothing in this class clears it again,
+                    // so its run animation and footsteps stop here.
                     prohibitedTocontrol[i] = true;
+                    rbs[i].GetComponent<Animator>().SetBool("run", false);
+                    GameObject.Find("walking" + (i + 1)).GetComponent<FMODUnity.StudioEventEmitter>().enabled = false;
                 }
             }
         }

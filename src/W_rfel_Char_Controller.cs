@@ -29,13 +29,13 @@ public class Würfel_Char_Controller : MonoBehaviour
         rbPlayer4 = player4.GetComponent<Rigidbody>();
 
 
-        // Applied as a velocity change scaled by Time.deltaTime in FixedUpdate. At a 0.02 s step a
-        // held direction adds 0.03 units/s per step, or 1.5 units/s each second.
+        // Applied as a velocity change scaled by Time.deltaTime in Update. At a 0.02 s frame a held
+        // direction adds 0.03 units/s per frame, or 1.5 units/s each second.
         forwardForce = new Vector3 (0.0f, 0.0f, 1.5f);
         sidewaysForce = new Vector3 (1.5f, 0.0f, 0.0f);
     }
 
-    void FixedUpdate()
+    void Update()
     {    
         checkInputJoystick_1();
         checkInputJoystick_2();

@@ -25,6 +25,9 @@ public class pushOtherPlayer : MonoBehaviour
     private float timer3 = 0f;
     private float timer4 = 0f;
     GameObject punchSound;
+    // Knopfdrücke der vier Pads: in Update gemerkt, gelten für genau einen Physikschritt
+    bool[] pressed = new bool[4];
+    bool[] pressedThisStep = new bool[4];
 
 
     // Use this for initialization
@@ -85,8 +88,19 @@ public class pushOtherPlayer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (Input.GetKeyDown(KeyCode.Joystick1Button0)) pressed[0] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick2Button0)) pressed[1] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick3Button0)) pressed[2] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick4Button0)) pressed[3] = true;
+    }
 
-       
+    void FixedUpdate()
+    {
+        for (int i = 0; i < pressed.Length; i++)
+        {
+            pressedThisStep[i] = pressed[i];
+            pressed[i] = false;
+        }
     }
 
     public void OnTriggerStay(Collider other)
@@ -117,29 +131,33 @@ public class pushOtherPlayer : MonoBehaviour
                     // (-0.82,0.57,0); flipped and times -2.5 the impulse is (-2.05,1.43,0), away
                     // and up.
                     pushDirection = pushDirection * -1;
-                    // The button checked is that of the slot owning the touching collider;
-                    // GetKeyDown holds only in the press frame, so a physics step must fall in it.
-                    if (i == 0 && Input.GetKeyDown(KeyCode.Joystick1Button0))
+                    // The button checked is that of the slot owning the touching collider. A press
+                    // pushes once, however many of its colliders touch this hitbox.
+                    if (i == 0 && pressedThisStep[0])
                     {
+                        pressedThisStep[0] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                       Vector3  v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity); 
 
                     }
-                    if (i == 1 && Input.GetKeyDown(KeyCode.Joystick2Button0))
+                    if (i == 1 && pressedThisStep[1])
                     {
+                        pressedThisStep[1] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                        Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);
                     }
-                    if (i == 2 && Input.GetKeyDown(KeyCode.Joystick3Button0))
+                    if (i == 2 && pressedThisStep[2])
                     {
+                        pressedThisStep[2] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                        Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);
                     }
-                    if (i == 3 && Input.GetKeyDown(KeyCode.Joystick4Button0))
+                    if (i == 3 && pressedThisStep[3])
                     {
+                        pressedThisStep[3] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                        Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);

@@ -29,12 +29,11 @@ public class spawnVFX : MonoBehaviour
     {
         controllerRandom = FindObjectOfType(typeof(VFXcontrol)) as VFXcontrol;
 
-        // Only the first three locations are copied, so at least three are required. Any further
-        // slots stay at the origin.
         spawnLocationVectors = new Vector3[spawnLocations.Length];
-        spawnLocationVectors[0] = new Vector3(spawnLocations[0].position.x, spawnLocations[0].position.y, spawnLocations[0].position.z);
-        spawnLocationVectors[1] = new Vector3(spawnLocations[1].position.x, spawnLocations[1].position.y, spawnLocations[1].position.z);
-        spawnLocationVectors[2] = new Vector3(spawnLocations[2].position.x, spawnLocations[2].position.y, spawnLocations[2].position.z);
+        for (int i = 0; i < spawnLocations.Length; i++)
+        {
+            spawnLocationVectors[i] = new Vector3(spawnLocations[i].position.x, spawnLocations[i].position.y, spawnLocations[i].position.z);
+        }
         assetSpeed = new Vector3(objectSpeed, 0, 0);
 
     }
@@ -46,11 +45,10 @@ public class spawnVFX : MonoBehaviour
 
         if (timer > spawnRythm)
         {
-            // Draws 0 to Length. A repeat of the last pick is bumped up by one, and any value at
-            // or past Length wraps to 0. With three locations, index 0 is drawn twice as often and
-            // can repeat.
-            int randomPositioner = UnityEngine.Random.Range(0, spawnLocations.Length + 1);
-            if (randomPositioner == lastSpawnPosition) {
+            // Draws one of the other Length - 1 indices with equal chance: a draw at or above the
+            // last pick is moved up by one, so the last pick never repeats.
+            int randomPositioner = UnityEngine.Random.Range(0, spawnLocations.Length - 1);
+            if (randomPositioner >= lastSpawnPosition) {
                 randomPositioner++;
             }
             if (randomPositioner >= spawnLocations.Length) {
@@ -59,8 +57,8 @@ public class spawnVFX : MonoBehaviour
             
             
 
-            int randomVFX = UnityEngine.Random.Range(0, spawnObjects.Length + 1);
-            if (randomVFX == lastSpawnObject) {
+            int randomVFX = UnityEngine.Random.Range(0, spawnObjects.Length - 1);
+            if (randomVFX >= lastSpawnObject) {
                 randomVFX++;
             }
             if (randomVFX >= spawnObjects.Length) {

@@ -105,8 +105,8 @@ public class trainPlayer : MonoBehaviour
 
         // Every active player has boarded. Entries were appended in boarding order, so the reverse
         // puts the last boarder first. With no active players this holds at once, since Start
-        // cleared the list.
-        if (RankingManager.playerObjectRankList.Count == howManyPlayers)
+        // cleared the list. Not after the fifth train, whose ranking below completes the list.
+        if (RankingManager.playerObjectRankList.Count == howManyPlayers && !everybodyHasCompleted)
         {
             Debug.Log("Wir haben mit Adrians super Methode gestartet");
             RankingManager.playerObjectRankList.Reverse();
@@ -156,7 +156,7 @@ public class trainPlayer : MonoBehaviour
             for (int i = 0; i < CharacterSelection.selectedCharacters.Length; i++)
             {
                 Debug.Log("Sind in der for");
-                if (CharacterSelection.selectedCharacters[i] != 10)
+                if (CharacterSelection.selectedCharacters[i] < 10)
                 {
                     for (int j = 0; j < RankingManager.playerObjectRankList.Count; j++)
                     {
@@ -231,13 +231,15 @@ public class trainPlayer : MonoBehaviour
             }
         }
 
-        // Players who never boarded are appended after the boarders in slot order. After the
-        // reverse they come first, last slot leading, and the boarders follow from last to first.
-        if (startNextLevel == true)
+        // Runs once. Players who never boarded are appended after the boarders in slot order.
+        // After the reverse they come first, last slot leading, and the boarders follow from last
+        // to first.
+        if (startNextLevel == true && !everybodyHasCompleted)
         {
+            everybodyHasCompleted = true;
             for (int i = 0; i < CharacterSelection.selectedCharacters.Length; i++)
             {
-                if (CharacterSelection.selectedCharacters[i] != 10)
+                if (CharacterSelection.selectedCharacters[i] < 10)
                 {
                     needToReverse = false;
                     for (int j = 0; j < RankingManager.playerObjectRankList.Count; j++)
@@ -295,7 +297,7 @@ public class trainPlayer : MonoBehaviour
         // Marks the slot as boarded so Update stops polling its input.
         for (int i = 0; i < CharacterSelection.selectedCharacters.Length; i++)
         {
-            if (CharacterSelection.selectedCharacters[i] != 10)
+            if (CharacterSelection.selectedCharacters[i] < 10)
             {
                 if (CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]] == other.tag)
                 {

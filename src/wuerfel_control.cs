@@ -214,7 +214,7 @@ public class wuerfel_control : MonoBehaviour
 				if (fertigTextDone == false)
 				{
 					// Random.Range with ints excludes the max, so any index of endTexte can be
-					// picked. fertigTextDone makes the text and the sound stops run once.
+					// picked. fertigTextDone makes the text, the sound stops and the hand-off run once.
 					fertigText.text = GameManager.endTexte[Random.Range(0, GameManager.endTexte.Length)];
 
 					fertigTextDone = true;
@@ -243,8 +243,8 @@ public class wuerfel_control : MonoBehaviour
 						walking4.GetComponent<StudioEventEmitter>().enabled = false;
 						rbs[3].GetComponent<Animator>().SetBool("run", false);
 					}
+					Invoke("wait", GameManager.pastGameDelay);
 				}
-				Invoke("wait", GameManager.pastGameDelay);
 			}
 		}
 	}
@@ -265,10 +265,11 @@ public class wuerfel_control : MonoBehaviour
 	{
 		Debug.Log("Wir sind hier drinne und adden jetzt den Player: " + other);
 		// Compares the entering collider's tag with each occupied slot's character tag. Each match
-		// adds a rank entry and lowers the live count, so ranks fill in the order players fall.
+		// not yet ranked adds a rank entry and lowers the live count, so ranks fill in the order
+		// players fall.
 		for (int i = 0; i < CharacterSelection.selectedCharacters.Length; i++)
 		{
-			if (CharacterSelection.selectedCharacters[i] != 10 && CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]] == other.tag)
+			if (CharacterSelection.selectedCharacters[i] != 10 && CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]] == other.tag && !RankingManager.playerObjectRankList.Contains(other.tag))
 			{
 				RankingManager.playerObjectRankList.Add(CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]]);
 				howManyPlayers--;

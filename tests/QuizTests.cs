@@ -30,13 +30,16 @@ namespace Tests
             var (run, quiz) = ToQuiz();
             var all = run.Do("wait 4.1");
             Assert.Equal(new[] { "3", "2", "1", "START", "" }, Run.Texts(all, "StartTimer"));
+            // The round's clock starts the quiz sound and the standard music.
+            Assert.Equal(new[] { "sound Sound play", "param Standard" }, all.SkipWhile(l => l != "text StartTimer: START").Skip(1).Take(2));
             string green = Color.green.ToString(), red = Color.red.ToString();
             for (int question = 1; question <= 4; question++)
             {
                 // Pad 1 locks the right answer, then presses another: nothing changes. Pad 2 is right on the first question only.
                 int right = quiz.randomTrueAnswerId, wrong = right % 4 + 1;
                 var locked = run.Do(DPad(1, right));
-                Assert.Equal(new[] { "param Standard", "show PlayerLight1", "sound Log1 play" }, locked.Where(l => !l.StartsWith("text Time")));
+                Assert.Equal(new[] { "show PlayerLight1", "sound Log1 play" }, locked.Where(l => !l.StartsWith("text Time") && !l.StartsWith("param")));
+                Assert.Equal("param Standard", locked.Last(l => l.StartsWith("param")));
                 Assert.DoesNotContain(run.Do(DPad(1, wrong)), l => !l.StartsWith("text Time"));
                 Assert.Equal(right, quiz.player1Selection);
                 run.Do(DPad(2, question == 1 ? right : wrong));
@@ -74,6 +77,20 @@ namespace Tests
                 run.Do("wait 0.02");
             }
             Assert.Equal(quiz.trueAnswerArray[quiz.id], quiz.antwortLinks.text);
+        }
+
+        [Fact]
+        public void QuestionsComeRoundAgainOnceAllWereAsked()
+        {
+            // Each quiz of a long session asks new questions; after the last one the first come back.
+            var (run, quiz) = ToQuiz();
+            for (int load = 0; load < 50; load++)
+            {
+                Engine.LoadNow("AMQuiz");
+                run.Do("wait 0.02");
+            }
+            quiz = Object.FindObjectOfType<QuizGame>();
+            Assert.Equal(quiz.questionArray[quiz.id], quiz.question.text);
         }
     }
 }

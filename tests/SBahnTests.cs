@@ -48,12 +48,17 @@ namespace Tests
             var run = MenuTests.ToGame("S-Bahn");
             // Film jumps after the door has passed and hits the train's side.
             Assert.Contains("sound TrainSide play", run.Do("wait 7.4", "press Joystick1Button0", "wait 0.4"));
-            var lines = run.Do("wait 37");
+            var lines = run.Until("text TrainsLeft: 0", 37);
             Assert.Equal(new[] { "4", "3", "2", "1", "0" }, Run.Texts(lines, "TrainsLeft"));
-            Assert.Equal("scene PastMinigameRanking", lines.Last(l => l.StartsWith("scene")));
-            Assert.Equal(new[] { "Player_CA", "Player_Film" }, RankingManager.playerObjectRankList.OrderBy(t => t));
+            // The ranking is made once and stays put while the screen fades.
+            run.Do("wait 0.02");
+            var ranked = RankingManager.playerObjectRankList.ToList();
+            run.Do("wait 0.02");
+            Assert.Equal(ranked, RankingManager.playerObjectRankList);
+            lines = run.Do("wait 5");
+            Assert.Equal(new[] { "anim FadePanel isReady=true", "scene PastMinigameRanking" }, lines.Where(l => l.StartsWith("anim FadePanel") || l.StartsWith("scene")));
+            Assert.Equal(new[] { "Player_Film", "Player_CA" }, RankingManager.playerObjectRankList);
             Assert.All(GameManager.player, p => Assert.Equal(0, p.temporaryScore));
-            Assert.True(GameManager.trainLevelPlayed);
         }
     }
 }

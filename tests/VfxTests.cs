@@ -31,7 +31,7 @@ namespace Tests
                 bool grounded = film.transform.position.y < 0.01f && Math.Abs(film.velocity.y) < 0.01f;
                 bool coming = GameObject.FindGameObjectsWithTag("VFX_Object").Any(o => o.transform.position.y < 2 &&
                     o.transform.position.x < film.transform.position.x &&
-                    film.transform.position.x - o.transform.position.x < 0.6f + 0.4f * o.GetComponent<Rigidbody>().velocity.x);
+                    film.transform.position.x - o.transform.position.x < 0.8f + 0.6f * o.GetComponent<Rigidbody>().velocity.x);
                 lines.AddRange(run.Do(grounded && coming ? "press Joystick1Button0" : "wait 0.02"));
             }
             return lines;

@@ -24,15 +24,15 @@ namespace Tests
             Assert.InRange(ca.position.x - film.position.x, 0.9f, 1.1f);
             Assert.Equal(90, film.eulerAngles.y, 0);
 
-            // Pad 2 pushes: Film, touching CA's hitbox, is knocked away, off the platform into the water.
+            // Pad 2 pushes: Film, touching CA's hitbox, is knocked away, once for one press.
             float before = film.position.x;
             var push = run.Do("press Joystick2Button0", "wait 0.2");
             Assert.Contains("anim CA(Clone) push=true", push);
-            Assert.Contains("sound PunchSound(Clone) play", push);
-            Assert.True(film.position.x < before - 0.5f);
+            Assert.Equal(1, push.Count(l => l == "sound PunchSound(Clone) play"));
+            Assert.True(film.position.x < before - 0.2f);
 
-            // Film is out: CA, the last one dry, wins.
-            var end = run.Do("wait 3");
+            // CA follows and pushes again: Film goes off the platform into the water, and CA, the last one dry, wins.
+            var end = run.Do("axis DPadX2 1", "wait 0.4", "axis DPadX2 0", "press Joystick2Button0", "wait 3");
             Assert.Contains("anim CA(Clone) winner=true", end);
             Assert.Contains("sound Winner play", end);
             Assert.Contains(end, l => l.StartsWith("text Fertig: "));
