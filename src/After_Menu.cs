@@ -17,6 +17,7 @@ public class After_Menu : MonoBehaviour {
 	public GameObject counterLight;
 	private float countdownTime = 1;
 	private float countdownCount;
+	private bool nextLvlInvoked;
 	public Animator FadePanelAnim;
 	
 
@@ -48,13 +49,14 @@ public class After_Menu : MonoBehaviour {
 
 		 // With countdownTime at 1, this passes about one second after the last confirmation; the
 		 // next level loads 3.3 s after that.
-		 if (countdownTime - countdownCount <= 0) {
+		 if (countdownTime - countdownCount <= 0 && !nextLvlInvoked) {
 
 
 			GameObject.Find ("MainThemeParamter").GetComponent<StudioGlobalParameterTrigger> ().enabled = true;
 
 			FadePanelAnim.SetBool ("isReady", true);
 			Invoke ("LoadNextLvl", 3.3f);
+			nextLvlInvoked = true;
 
 
 		

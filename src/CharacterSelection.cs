@@ -42,6 +42,7 @@ public class CharacterSelection : MonoBehaviour
     public bool firstPlayerReady;
     public bool countdownStarted;
     private float countdownCount;
+    private bool nextLevelStarted;
     public Animator FadePanelAnim;
 
     private GameObject[] subListObjects;
@@ -399,12 +400,13 @@ public class CharacterSelection : MonoBehaviour
 
             }
 
-            if (countdownTime - countdownCount <= 0)
+            if (countdownTime - countdownCount <= 0 && !nextLevelStarted)
             {
                 // The fade starts together with the delayed scene change, so delayBetweenScenes is
                 // the time the fade gets.
                 FadePanelAnim.SetBool("isReady", true);
                 StartCoroutine(DelayedNextLevel());
+                nextLevelStarted = true;
             }
         }
         // This runs outside the animationDone check, so it also works during the intro. 0.5 s

@@ -66,7 +66,10 @@ namespace Tests
             Assert.DoesNotContain("show Countdown", once);
             Assert.Single(GameManager.player);
 
-            var lines = run.Do("press Joystick4Button0", "wait 12");
+            var lines = run.Do("press Joystick4Button0", "wait 10.5");
+            // The handover to After_Menu waits once, not once a frame.
+            Assert.Equal(1, Run.Waiting("routines"));
+            lines.AddRange(run.Do("wait 1.5"));
             var countdown = Run.Texts(lines, "Countdown");
             Assert.Equal(new[] { "10", "9", "8", "7", "6", "5", "4", "3", "2", "1", "START" }, countdown);
             Assert.True(lines.IndexOf("anim FadePanel isReady=true") < lines.IndexOf("scene After_Menu"));
@@ -82,6 +85,7 @@ namespace Tests
             Assert.Empty(run.Do("press Joystick3Button0", "wait 0.1"));
             Assert.Equal(new[] { "show Check1", "show Light1", "sound Bing3 play" }, run.Do("press Joystick1Button0", "wait 0.1", "press Joystick1Button0", "wait 2"));
             var lines = run.Do("press Joystick2Button0", "wait 4.2");
+            Assert.Equal(1, Run.Waiting("invokes"));
             Assert.Equal(new[] { "show Check2", "show Light2", "sound Bing4 play", "show CounterLight", "param MainThemeParamter", "anim FadePanel isReady=true" }, lines);
             Assert.Contains("scene Gameboard", run.Do("wait 0.2"));
             Assert.True(GameManager.startedFirstTime);

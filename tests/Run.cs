@@ -50,6 +50,10 @@ namespace Tests
             return lines;
         }
 
+        /// <summary>How many Invokes ("invokes") or coroutines ("routines") the scene's scripts have waiting.</summary>
+        public static int Waiting(string list) =>
+            ((System.Collections.ICollection)typeof(Engine).GetField(list, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count;
+
         private static Dictionary<FieldInfo, object> initial;
 
         /// <summary>Puts every static field of the game back to its value before the first run.</summary>
