@@ -26,6 +26,7 @@ public class FinalRankingManager : MonoBehaviour
     List<Player> players = new List<Player>();
     bool[] hasPressed = new bool[4];
     bool startFadeOut;
+    bool waitStarted;
     float startTimeSound;
     public GameObject[] LightsToTurnOn;
 
@@ -120,6 +121,15 @@ public class FinalRankingManager : MonoBehaviour
 
         // Fewer players start at a higher light index, so the last light is always index 3,
         // together with the confetti; with 3 players: light 1 at 1.5 s, 2 at 4 s, 3 at 6 s.
+        if (c == 1)
+        {
+            if (startTimeSound >= 1.5f)
+            {
+                Konfetti.SetActive(true);
+                LightsToTurnOn[3].SetActive(true);
+                startFadeOut = true;
+            }
+        }
         if (c == 2)
         {
             if (startTimeSound >= 1.5f)
@@ -175,9 +185,10 @@ public class FinalRankingManager : MonoBehaviour
         }
 
         // starte nächste Szene
-        if (startFadeOut)
+        if (startFadeOut && !waitStarted)
         {
             StartCoroutine(Wait());
+            waitStarted = true;
         }       
     }
 

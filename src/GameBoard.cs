@@ -284,6 +284,7 @@ public class GameBoard : MonoBehaviour {
             // episode starts.
             GameManager.startedFirstTime = false;
             GameManager.storyGame();
+            return;
             
         } 
         bool foundSth = false;

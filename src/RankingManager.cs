@@ -40,6 +40,8 @@ public class RankingManager : MonoBehaviour
 
     bool playerspawned = false;
 
+    bool waitStarted = false;
+
     private float startSpawnPlayers;
     private float startSpawnPlayersTarget;
     public GameObject Konfetti;
@@ -174,9 +176,10 @@ public class RankingManager : MonoBehaviour
 
         }
 
-        if (playerPointsIndex <= 0)
+        if (playerPointsIndex <= 0 && !waitStarted)
         {
             StartCoroutine(Wait());
+            waitStarted = true;
 
         }
 

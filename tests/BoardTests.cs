@@ -105,7 +105,10 @@ namespace Tests
         public void BriefingShowsTheGameAndLoadsItWhenAllJoinedAreReady()
         {
             var run = ToGameboard(2);
+            var log = CaptureLog();
             Assert.Equal("scene Before_Minigame", Round(run, 0).Last());
+            // The opening story is chosen once.
+            Assert.Single(log.ToString().Split('\n'), l => l.StartsWith("In GameManager.storygame"));
             var lines = run.Do("wait 1.1");
             Assert.Contains(lines, l => l.StartsWith("text Description: 1979 wird der Studiengang"));
             Assert.Equal(new[] { "show StoryGameImage1", "show schreibtschnell", "show StoryGameHowTo1", "hide StoryGameHowTo1", "show StoryGameHowTo2",
@@ -130,6 +133,7 @@ namespace Tests
             Assert.Equal(new[] { "scene PastMinigameRanking", "sound SiegerTreppchen3 play", "hide Pos4", "param GameboardResetPara",
                 "anim CA(Clone) loser=true", "show Points2", "anim Film(Clone) idle=true", "show Points3", "show Konfetti",
                 "anim IM(Clone) winner=true", "show Points4" }, lines);
+            Assert.Equal(1, Run.Waiting("routines"));
             AssertAt(GameObject.Find("SpawnPoint1").transform.position, "Player_IM");
             Assert.Equal("+3", GameObject.Find("Points4").GetComponent<Text>().text);
             Assert.Equal(new[] { 2, 1, 3 }, GameManager.player.Select(p => p.score));
@@ -173,6 +177,14 @@ namespace Tests
             lines = run.Do("wait 13.1");
             Assert.Equal(new[] { "sound SiegerEhrung2 play", "anim CA(Clone) winner=true", "anim Film(Clone) loser=true", "show Light3",
                 "show Konfetti", "show Light4", "anim FadePanel isReady=true", "scene Endscreen" }, lines);
+
+            // A game of one: CA alone wins, and the ceremony fades out to the end screen once.
+            GameManager.player.RemoveAt(0);
+            CharacterSelection.selectedCharacters[0] = 10;
+            Engine.LoadNow("FinalEndScore");
+            Assert.Equal(new[] { "anim CA(Clone) winner=true", "show Konfetti", "show Light4" }, run.Do("wait 2").Skip(1));
+            Assert.Equal(1, Run.Waiting("routines"));
+            Assert.Equal(new[] { "anim FadePanel isReady=true", "scene Endscreen" }, run.Do("wait 8.6"));
         }
 
         [Fact]
