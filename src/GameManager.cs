@@ -54,7 +54,7 @@ public class GameManager : MonoBehaviour
         _buildIndex = buildIndex;
     }
 
-    private void FixedUpdate() {
+    private void Update() {
         if (Input.GetKeyDown(KeyCode.P)) {
             for(int i = 0; i < player.Count; i++) {
                 Debug.Log("[ Spieler " + i + " : Score: " + player[i].score + " ]");
@@ -214,10 +214,10 @@ public class GameManager : MonoBehaviour
     public static bool IsFirst(Player p) {
         Player first = null;
         foreach(Player player1 in player) {
-            if(player1.Equals(p)==false && p.score >= player1.score) {
-                first = p;
-            } else {
+            if(player1.Equals(p)==false && p.score < player1.score) {
                 first = player1;
+            } else if(first == null) {
+                first = p;
             }
         }
         if(first != null && GetTagByPlayer(first) == GetTagByPlayer(p)) {

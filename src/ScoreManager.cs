@@ -9,6 +9,7 @@ public class ScoreManager : MonoBehaviour {
 	}
 
 	public static void findRanks(){
+		rankList.Clear ();
 		for (int i = 0; i < GameManager.player.Count; i++) {
 			rankList.Add (GameManager.player [i].score);
 		}

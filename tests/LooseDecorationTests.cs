@@ -13,12 +13,14 @@ namespace Tests
     public class LooseDecorationTests
     {
         [Fact]
-        public void FindRanksListsTheScoresHighestFirst()
+        public void FindRanksListsTheScoresHighestFirstAndOnlyTheLeaderIsFirst()
         {
-            new Run();
-            foreach (int score in new[] { 3, 7, 5 }) GameManager.player.Add(new Player { score = score });
+            new Run().Do("wait 0.02");
+            foreach (int score in new[] { 3, 7, 5 }) GameManager.player.Add(new Player { score = score, tagIndex = GameManager.player.Count });
+            ScoreManager.findRanks();
             ScoreManager.findRanks();
             Assert.Equal(new[] { 7, 5, 3 }, ScoreManager.rankList);
+            Assert.Equal(new[] { false, true, false }, GameManager.player.Select(GameManager.IsFirst));
         }
 
         [Fact]
