@@ -59,9 +59,9 @@ public class Menu_Control : MonoBehaviour
         rendererTVler = tvler.GetComponent<MeshRenderer>();
         rendererToner = toner.GetComponent<MeshRenderer>();
 
-        // At start only the filmer renderer is switched on here. The other figures keep whatever
-        // enabled state they have in the scene.
-        rendererFilmer.enabled = true;
+        // Zu Beginn wird nur die Figur eingeschaltet, bei der selectedPlayer unten startet
+        // (whichcontroller 1 zeigt caler). Die anderen behalten ihren Zustand aus der Szene.
+        possiblePlayers[whichcontroller].GetComponent<MeshRenderer>().enabled = true;
         possiblePlayersRenderer = new MeshRenderer[7];
         //Falls die Controller eingesteckten in einer verschiedenen Reihenfolge sind, das wird üderprüft.
         if (whichcontroller == 0)
@@ -182,11 +182,12 @@ public class Menu_Control : MonoBehaviour
         {
             Debug.Log("Hallo ich bim die rechte X Achse 1");
         }
-        // While D-pad left is held, every frame hides caler and shows vfxler. selectedPlayer is
-        // not changed.
+        // Solange das D-Pad links gehalten wird, wird die gezeigte Figur versteckt und vfxler
+        // gezeigt; selectedPlayer springt auf vfxler.
         if (Input.GetAxis("DPadX1") == -1)
         {
-            caler.GetComponent<MeshRenderer>().enabled = false;
+            possiblePlayers[selectedPlayer].GetComponent<MeshRenderer>().enabled = false;
+            selectedPlayer = 5;
             vfxler.GetComponent<MeshRenderer>().enabled = true; ;
         }
 

@@ -135,8 +135,9 @@ namespace Tests
         public void MenuControlCyclesTheShownFigureOnItsPad()
         {
             var figures = new List<GameObject>();
-            var run = Scene(() =>
+            Func<int, Run> scene = controller => Scene(() =>
             {
+                figures.Clear();
                 foreach (var name in new[] { "Filmer", "CAler", "IMler", "EMler", "TVler", "VFXler", "Toner" })
                 {
                     var figure = Obj(name);
@@ -146,7 +147,9 @@ namespace Tests
                 var control = Obj("MenuControl").AddComponent<Menu_Control>();
                 control.filmer = figures[0]; control.caler = figures[1]; control.imler = figures[2]; control.emler = figures[3];
                 control.tvler = figures[4]; control.vfxler = figures[5]; control.toner = figures[6];
+                control.whichcontroller = controller;
             });
+            var run = scene(0);
             Func<string> shown = () => string.Join(" ", figures.Where(f => f.GetComponent<MeshRenderer>().enabled).Select(f => f.name));
             run.Do("press Joystick2Button0", "wait 0.1");
             Assert.Equal("Filmer", shown());
@@ -160,6 +163,13 @@ namespace Tests
             Assert.Equal(new[] { "CAler", "IMler", "EMler", "TVler", "VFXler", "Toner", "Filmer", "CAler" }, cycle);
             run.Do("axis DPadX1 -1", "wait 0.1");
             Assert.Equal("VFXler", shown());
+
+            // Pad 2's instance starts at its own figure, CAler, and A moves on from it.
+            run = scene(1);
+            run.Do("wait 0.02");
+            Assert.Equal("CAler", shown());
+            run.Do("press Joystick2Button0");
+            Assert.Equal("IMler", shown());
         }
 
         [Fact]
