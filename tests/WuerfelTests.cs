@@ -36,6 +36,8 @@ namespace Tests
             Assert.Contains("anim CA(Clone) winner=true", end);
             Assert.Contains("sound Winner play", end);
             Assert.Contains(end, l => l.StartsWith("text Fertig: "));
+            // The hand-off to the podium is scheduled once, not once a frame.
+            Assert.Equal(1, Run.Waiting("invokes"));
             run.Until("scene PastMinigameRanking", 3.5f);
             Assert.Equal(new[] { "Player_Film", "Player_CA" }, RankingManager.playerObjectRankList);
         }
