@@ -89,7 +89,9 @@ public class Minigame_Controller : MonoBehaviour
         {
             for (int j = 0; j < counter.Count; j++)
             {
-                if (playerSafety[j] != 10 && counterSave[i] == counter[j])
+                // Ein Gleichstand steht in counterSave mehrfach; seine Spieler werden nur beim ersten
+                // dieser Einträge übernommen.
+                if (playerSafety[j] != 10 && counterSave[i] == counter[j] && (i == 0 || counterSave[i] != counterSave[i - 1]))
                 {
                     RankingManager.playerObjectRankList.Add(CharacterSelection.myCharactersTags[playerSafety[j]]);
                 }

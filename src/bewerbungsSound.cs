@@ -18,9 +18,17 @@ public class bewerbungsSound : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.Mouse0))
         {
             Debug.Log("Mouse Pressed");
-        // A left mouse click sets the finish parameter to 1 on the instance created in Start.
+        // Ein Linksklick setzt den Finish-Parameter der in Start erzeugten Instanz auf 1 und startet sie.
         BewerbungFinished.setParameterByName("Clockwork_FinishPARA", 1);
+        BewerbungFinished.start();
             Debug.Log("Completed");
         }
+    }
+
+    // Die Instanz lebt nativ weiter, bis sie gestoppt und freigegeben wird.
+    void OnDestroy()
+    {
+        BewerbungFinished.stop(FMOD.Studio.STOP_MODE.ALLOW_FADEOUT);
+        BewerbungFinished.release();
     }
 }

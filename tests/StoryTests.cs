@@ -24,6 +24,8 @@ namespace Tests
             Assert.Contains("sound TypeWriter1 play", typing);
             var masks = GameObject.Find("Image1").GetComponent<Writing>().masks;
             Assert.Equal(new[] { 0f, 10f / 15, 1f }, masks.Select(m => m.fillAmount));
+            // A left click plays the clockwork's finish.
+            Assert.Contains("sound event:/LVL_Bewerbung/Clockwork_Theme/Clockwork_Clocks2D play", run.Do("press Mouse0"));
 
             // Pad 2 stops at 30; pad 1 empties all three rows at 45 and ends the race.
             var end = run.Do(Presses(10, "Joystick1Button0 Joystick2Button0").Concat(Presses(15, "Joystick1Button0")).Append("wait 0.1").ToArray());
@@ -34,6 +36,15 @@ namespace Tests
             Assert.Equal(new[] { "sound Yippie play", "anim FadePanel isReady=true", "scene PastMinigameRanking" }, after.Where(l => !l.StartsWith("sound TypeWriter")));
             // Most presses last, as the podium reverses it again.
             Assert.Equal(new[] { "Player_CA", "Player_Film" }, RankingManager.playerObjectRankList);
+        }
+
+        [Fact]
+        public void TypingRaceTieRanksEachPlayerOnce()
+        {
+            var run = MenuTests.ToGame("1979_Bewerbung");
+            run.Do("wait 3.1");
+            run.Do(Presses(45, "Joystick1Button0 Joystick2Button0").Append("wait 0.1").ToArray());
+            Assert.Equal(new[] { "Player_Film", "Player_CA" }, RankingManager.playerObjectRankList);
         }
 
         [Fact]

@@ -1,7 +1,8 @@
 // Stand-in for FMOD for Unity (FMODUnity, FMOD.Studio, FMOD): no audio. An emitter prints
-// "sound <object> play|stop" when it starts or stops; a global parameter trigger prints
-// "param <object>" when it fires. The scenes' emitters play when enabled and stop when disabled
-// (PlayEvent ObjectEnable, StopEvent ObjectDisable); a trigger fires when enabled.
+// "sound <object> play|stop" when it starts or stops, an event instance "sound <event path> play"
+// when started; a global parameter trigger prints "param <object>" when it fires. The scenes'
+// emitters play when enabled and stop when disabled (PlayEvent ObjectEnable, StopEvent
+// ObjectDisable); a trigger fires when enabled.
 using StandIn;
 using UnityEngine;
 
@@ -63,10 +64,30 @@ namespace FMOD
 
 namespace FMOD.Studio
 {
+    public enum STOP_MODE { ALLOW_FADEOUT, IMMEDIATE }
+
     public struct EventInstance
     {
         private readonly string path;
         internal EventInstance(string path) { this.path = path; }
+
+        public RESULT start()
+        {
+            Engine.Print("sound " + path + " play");
+            return RESULT.OK;
+        }
+
+        public RESULT stop(STOP_MODE mode)
+        {
+            UnityEngine.Debug.Log("FMOD " + path + ": stop " + mode);
+            return RESULT.OK;
+        }
+
+        public RESULT release()
+        {
+            UnityEngine.Debug.Log("FMOD " + path + ": release");
+            return RESULT.OK;
+        }
 
         public RESULT setParameterByName(string name, float value, bool ignoreseekspeed = false)
         {
