@@ -22,6 +22,10 @@ public class pushOtherPlayerFilm : MonoBehaviour
     GameObject parent;
     GameObject punchSound;
 
+    // Tastendrücke aus Update, bis zum nächsten Physikschritt gemerkt, und die dieses Schritts
+    bool[] gedrueckt = new bool[4];
+    bool[] gedruecktImSchritt = new bool[4];
+
 
     // Use this for initialization
     void Start()
@@ -67,14 +71,29 @@ public class pushOtherPlayerFilm : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // GetKeyDown gilt nur im Frame des Drucks, OnTriggerStay läuft aber im Physiktakt.
+        if (Input.GetKeyDown(KeyCode.Joystick1Button0)) gedrueckt[0] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick2Button0)) gedrueckt[1] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick3Button0)) gedrueckt[2] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick4Button0)) gedrueckt[3] = true;
+    }
 
+    void FixedUpdate()
+    {
+        for (int i = 0; i < gedrueckt.Length; i++)
+        {
+            gedruecktImSchritt[i] = gedrueckt[i];
+            gedrueckt[i] = false;
+        }
     }
 
     public void OnTriggerStay(Collider other)
     {
+        // Nur die Hand-Hitbox eines Spielers zählt: statische Geometrie hat keinen Rigidbody, der
+        // Körper-Collider eines Spielers kein Eltern-Transform.
+        if (other.transform.parent == null || other.GetComponentInParent<Rigidbody>() == null) return;
 
 
-        // The touching collider must have a parent transform, or this throws.
         parent = other.transform.parent.gameObject;
 
         pushForce = new Vector3(0, 20, 10);
@@ -98,29 +117,34 @@ public class pushOtherPlayerFilm : MonoBehaviour
                     // (-0.89,0.45,0); flipped and times -4 the impulse is (-3.58,1.79,0), away and
                     // up.
                     pushDirection = pushDirection * -1;
-                    // Only the slot owning the touching collider is checked, and slots 0 to 3 map
-                    // to joysticks 1 to 4.
-                    if (i == 0 && Input.GetKeyDown(KeyCode.Joystick1Button0))
+                    // Nur der Slot des berührenden Colliders zählt; Slots 0 bis 3 gehören zu Joystick
+                    // 1 bis 4. Ein Druck gilt einmal, im ersten Physikschritt nach dem Frame, in dem
+                    // er kam.
+                    if (i == 0 && gedruecktImSchritt[0])
                     {
+                        gedruecktImSchritt[0] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                          Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);
 
                     }
-                    if (i == 1 && Input.GetKeyDown(KeyCode.Joystick2Button0))
+                    if (i == 1 && gedruecktImSchritt[1])
                     {
+                        gedruecktImSchritt[1] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                          Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);
                     }
-                    if (i == 2 && Input.GetKeyDown(KeyCode.Joystick3Button0))
+                    if (i == 2 && gedruecktImSchritt[2])
                     {
+                        gedruecktImSchritt[2] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                          Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);
                     }
-                    if (i == 3 && Input.GetKeyDown(KeyCode.Joystick4Button0))
+                    if (i == 3 && gedruecktImSchritt[3])
                     {
+                        gedruecktImSchritt[3] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                        Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);

@@ -21,6 +21,10 @@ public class pushOtherPlayerParty40 : MonoBehaviour {
     GameObject parent;
     GameObject punchSound;
 
+    // Tastendrücke aus Update, bis zum nächsten Physikschritt gemerkt, und die dieses Schritts
+    bool[] gedrueckt = new bool[4];
+    bool[] gedruecktImSchritt = new bool[4];
+
 
     // Use this for initialization
     void Start ()
@@ -69,14 +73,29 @@ public class pushOtherPlayerParty40 : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
+        // GetKeyDown gilt nur im Frame des Drucks, OnTriggerStay läuft aber im Physiktakt.
+        if (Input.GetKeyDown(KeyCode.Joystick1Button0)) gedrueckt[0] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick2Button0)) gedrueckt[1] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick3Button0)) gedrueckt[2] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick4Button0)) gedrueckt[3] = true;
+    }
 
+    void FixedUpdate()
+    {
+        for (int i = 0; i < gedrueckt.Length; i++)
+        {
+            gedruecktImSchritt[i] = gedrueckt[i];
+            gedrueckt[i] = false;
+        }
     }
 
     public void OnTriggerStay(Collider other)
     {
+        // Nur die Hand-Hitbox eines Spielers zählt: statische Geometrie hat keinen Rigidbody, der
+        // Körper-Collider eines Spielers kein Eltern-Transform.
+        if (other.transform.parent == null || other.GetComponentInParent<Rigidbody>() == null) return;
 
 
-        // The touching collider must have a parent transform, or this throws.
         parent = other.transform.parent.gameObject;
 
         pushForce = new Vector3(0, 20, 10);
@@ -100,31 +119,35 @@ public class pushOtherPlayerParty40 : MonoBehaviour {
                     // (-0.89,0.45,0); flipped and times -1.5 the impulse is (-1.34,0.67,0), away
                     // and up.
                     pushDirection = pushDirection * -1;
-                    // Slots 0 to 3 map to joysticks 1 to 4; GetKeyDown holds only in the press
-                    // frame.
-                    if (i == 0 && Input.GetKeyDown(KeyCode.Joystick1Button0))
+                    // Slots 0 bis 3 gehören zu Joystick 1 bis 4; ein Druck gilt einmal, im ersten
+                    // Physikschritt nach dem Frame, in dem er kam.
+                    if (i == 0 && gedruecktImSchritt[0])
                     {
+                        gedruecktImSchritt[0] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                          Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);
                         Debug.Log("Push 1** und zwar heftig");
                     }
-                    if (i == 1 && Input.GetKeyDown(KeyCode.Joystick2Button0))
+                    if (i == 1 && gedruecktImSchritt[1])
                     {
+                        gedruecktImSchritt[1] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                          Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);
                         Debug.Log("Push 2**");
                     }
-                    if (i == 2 && Input.GetKeyDown(KeyCode.Joystick3Button0))
+                    if (i == 2 && gedruecktImSchritt[2])
                     {
+                        gedruecktImSchritt[2] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                          Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);
                         Debug.Log("Push 3**");
                     }
-                    if (i == 3 && Input.GetKeyDown(KeyCode.Joystick4Button0))
+                    if (i == 3 && gedruecktImSchritt[3])
                     {
+                        gedruecktImSchritt[3] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                          Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);

@@ -68,9 +68,13 @@ namespace Tests
             Assert.Contains("sound 40JahreTrack play", lines);
 
             // Both stand in the first light: nobody is out and the next light has a second less.
+            // The light's cone touching their hand hitboxes is no player and passes without an error.
             var control = UnityEngine.Object.FindObjectOfType<vierzigJahreController>();
+            var log = new System.IO.StringWriter();
+            Console.SetError(log);
             lines.AddRange(IntoTheLight(run));
             while (control.timeToNextLight == 10) lines.AddRange(run.Do("wait 0.02"));
+            Assert.DoesNotContain("NullReferenceException", log.ToString());
             Assert.Equal(new[] { "10", "9", "8", "7", "6", "5", "4", "3", "2", "1", "10" }, Run.Texts(lines, "Timer"));
             Assert.DoesNotContain(lines, l => l.Contains("loser"));
             Assert.Equal(9, control.timeToNextLight);
@@ -78,7 +82,7 @@ namespace Tests
             // In the second, pad 1 punches pad 2 out; the camera keeps both and the light in view.
             IntoTheLight(run);
             lines = PushOut(run);
-            InOrder(lines, "sound PunchSound(Clone) play", "anim Film(Clone) push=true");
+            InOrder(lines, "anim Film(Clone) push=true", "sound PunchSound(Clone) play");
             Assert.All(new[] { SpawnPlayers.rb[0].transform.position, SpawnPlayers.rb[1].transform.position, Light.position, Light.position - new Vector3(0, 11.6f, 0) },
                 p => Assert.True(InView(p)));
             lines = run.Until("scene PastMinigameRanking", 12);

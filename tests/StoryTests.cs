@@ -92,7 +92,8 @@ namespace Tests
             float before = film.position.x;
             var push = run.Do("press Joystick2Button0", "wait 0.3");
             Assert.Contains("anim CA(Clone) push=true", push);
-            Assert.Contains("sound PunchSound(Clone) play", push);
+            // One press is one punch, however many of the hitboxes touch.
+            Assert.Single(push, l => l == "sound PunchSound(Clone) play");
             Assert.True(film.position.x < before - 0.5f, "Film at " + film.position.x + ", was " + before);
         }
 
