@@ -328,10 +328,11 @@ public class vierzigJahreController : MonoBehaviour {
         {
             if (isdead[0])
             {
-                // Run is cleared here because the input method, which would clear it after 0.3 s,
-                // is no longer called for a dead player.
+                // Lauf-Animation und Schritte enden hier, weil die Eingabemethode, die sie nach 0,3 s
+                // abschalten würde, für einen Ausgeschiedenen nicht mehr aufgerufen wird.
                 rbs[0].GetComponent<Animator>().SetBool("run", false);
                 rbs[0].GetComponent<Animator>().SetBool("loser", true);
+                walking1.GetComponent<FMODUnity.StudioEventEmitter>().enabled = false;
 
                 Vector3 pos = new Vector3(rbs[0].transform.position.x, rbs[0].transform.position.y, rbs[0].transform.position.z);
 
@@ -360,6 +361,7 @@ public class vierzigJahreController : MonoBehaviour {
             {
                 rbs[1].GetComponent<Animator>().SetBool("run", false);
                 rbs[1].GetComponent<Animator>().SetBool("loser", true);
+                walking2.GetComponent<FMODUnity.StudioEventEmitter>().enabled = false;
 
 
                 Vector3 pos = new Vector3(rbs[1].transform.position.x, rbs[1].transform.position.y, rbs[1].transform.position.z);
@@ -384,6 +386,7 @@ public class vierzigJahreController : MonoBehaviour {
             {
                 rbs[2].GetComponent<Animator>().SetBool("run", false);
                 rbs[2].GetComponent<Animator>().SetBool("loser", true);
+                walking3.GetComponent<FMODUnity.StudioEventEmitter>().enabled = false;
 
                 Vector3 pos = new Vector3(rbs[2].transform.position.x, rbs[2].transform.position.y, rbs[2].transform.position.z);
 
@@ -406,6 +409,7 @@ public class vierzigJahreController : MonoBehaviour {
             {
                 rbs[3].GetComponent<Animator>().SetBool("run", false);
                 rbs[3].GetComponent<Animator>().SetBool("loser", true);
+                walking4.GetComponent<FMODUnity.StudioEventEmitter>().enabled = false;
 
                 Vector3 pos = new Vector3(rbs[3].transform.position.x, rbs[3].transform.position.y, rbs[3].transform.position.z);
 
