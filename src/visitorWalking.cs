@@ -35,8 +35,9 @@ public class visitorWalking : MonoBehaviour
             // Moves along local Y. Each 90° turn about local Z sets the heading for the next leg.
             transform.Translate(0f, Time.deltaTime * walkingSpeed, 0f);
 
-            // A corner counts as reached when x or z falls inside a window a few hundredths wide.
-            if (transform.position.x < 0.69 && transform.position.x > 0.65) {
+            // Eine Ecke gilt als erreicht, sobald x bzw. z ihre Grenze überschreitet; ein Schritt
+            // pro Frame ist breiter als ein Fenster von wenigen Hundertsteln.
+            if (transform.position.x > 0.65) {
                 stop4 = false;
                 stop1 = true;
                 transform.Rotate(0f, 0f, 90f);
@@ -46,7 +47,7 @@ public class visitorWalking : MonoBehaviour
         if (stop1 == true) {
             transform.Translate(0f, Time.deltaTime * walkingSpeed, 0f);
         
-            if (transform.position.z < -0.31 && transform.position.z > -0.35) {
+            if (transform.position.z > -0.35) {
                 stop1 = false;
                 stop2 = true;
                 transform.Rotate(0f, 0f, 90f);
@@ -56,7 +57,7 @@ public class visitorWalking : MonoBehaviour
         if (stop2 == true) {
             transform.Translate(0f, Time.deltaTime * walkingSpeed, 0f);
         
-            if (transform.position.x < -5.29 && transform.position.x > -5.34) {
+            if (transform.position.x < -5.29) {
                 stop2 = false;
                 stop3 = true;
                 transform.Rotate(0f, 0f, 90f);
@@ -66,7 +67,7 @@ public class visitorWalking : MonoBehaviour
         if (stop3 == true) {
             transform.Translate(0f, Time.deltaTime * walkingSpeed, 0f);
         
-            if (transform.position.z < -3.68 && transform.position.z > -3.73) {
+            if (transform.position.z < -3.68) {
                 stop3 = false;
                 stop4 = true;
                 transform.Rotate(0f, 0f, 90f);

@@ -173,6 +173,11 @@ namespace Tests
             Near(new Vector3(-5.29f + 0.06f, 3.19f, -3.68f), visitor.position);
             run.Do("wait 1");
             Near(new Vector3(-5.29f + 3.06f, 3.19f, -3.68f), visitor.position);
+            // A step (0.06) is wider than a corner's window, yet it turns at each corner and comes round.
+            run.Do("wait 1");
+            Assert.InRange(visitor.position.x, 0.65f, 0.72f);
+            run.Do("wait 4.2");
+            Assert.InRange((visitor.position - new Vector3(-5.29f, 3.19f, -3.68f)).magnitude, 0, 0.1f);
         }
 
         [Fact]
