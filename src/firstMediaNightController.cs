@@ -394,14 +394,15 @@ public class firstMediaNightController : MonoBehaviour{
     }
 
     /// <summary>
-    /// Every entering collider counts, without any filtering. Each entry appends its tag and lowers
-    /// howManyPlayers, so a second entry by the same body adds its tag again and lowers the count
-    /// again. The tag is mapped to a character index i, and every slot j that selected character i
-    /// is marked as in the box.
+    /// Nur ein Spieler zählt, und nur beim ersten Eintreten: ein anderes Objekt, ein zweiter
+    /// Collider desselben Körpers oder ein erneutes Betreten ändert nichts. Der Eintritt hängt das
+    /// Tag an und senkt howManyPlayers; das Tag ergibt den Charakterindex i, und jeder Slot j, der
+    /// Charakter i gewählt hat, gilt als in der Box.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
         Debug.Log("MIR SIN DRINNE");
+        if (!CharacterSelection.myCharactersTags.Contains(other.tag) || RankingManager.playerObjectRankList.Contains(other.tag)) return;
         RankingManager.playerObjectRankList.Add(other.tag);
 
         howManyPlayers--;

@@ -264,8 +264,6 @@ public class mediaNightController : MonoBehaviour
             }
         }
 
-        yippieReset += Time.deltaTime;
-
         if (isInBox[0])
         {
             
@@ -405,12 +403,13 @@ public class mediaNightController : MonoBehaviour
     }
 
     /// <summary>
-    /// Every collider entering the trigger appends its tag and lowers howManyPlayers, so the
-    /// ranking follows the order of trigger entries.
+    /// Jeder Spieler hängt beim ersten Eintreten sein Tag an und senkt howManyPlayers, so folgt
+    /// die Rangliste der Reihenfolge der Ankünfte; andere Objekte und erneutes Eintreten zählen nicht.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
         Debug.Log("MIR SIN DRINNE");
+        if (!CharacterSelection.myCharactersTags.Contains(other.tag) || RankingManager.playerObjectRankList.Contains(other.tag)) return;
         RankingManager.playerObjectRankList.Add(other.tag);
         howManyPlayers = howManyPlayers - 1;
 
@@ -523,12 +522,13 @@ public class mediaNightController : MonoBehaviour
                 }
 
                 rbs[0].GetComponent<Animator>().SetBool("run", true);
+                walking1.transform.position = new Vector3(rbs[0].transform.position.x, rbs[0].transform.position.y, rbs[0].transform.position.z);
+                walking1.GetComponent<FMODUnity.StudioEventEmitter>().enabled = true;
                 timer1 = 0;
 
 
 
                 Quaternion target = Quaternion.Euler(0, 00, 0);
-                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, target, 0.1f);
                 rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, target, 0.1f);
             }
 

@@ -34,7 +34,7 @@ namespace Tests
         }
 
         // The D-pad's +1 runs toward -x (DPadX) and -z (DPadY).
-        private static int Steer(float distance) => distance > 0.3f ? -1 : distance < -0.3f ? 1 : 0;
+        internal static int Steer(float distance) => distance > 0.3f ? -1 : distance < -0.3f ? 1 : 0;
 
         /// <summary>Pad 1 steps up to pad 2's character and punches (A) until that one is out of the light.</summary>
         private static List<string> PushOut(Run run)

@@ -52,6 +52,29 @@ namespace Tests
         }
 
         [Fact]
+        public void AChairPushedIntoTheGoalBoxIsNoArrival()
+        {
+            var run = ToRace("1983_ErsteMedianight");
+            run.Do("wait 4.1");
+            // Pad 3 walks round the chair, shoves it toward x = 1, then behind it (NaN: the chair's x) on into the goal box.
+            var chair = GameObject.Find("Chair").transform;
+            var body = SpawnPlayers.rb[2].transform;
+            foreach (var (x, z) in new[] { (0.5f, 1.2f), (5f, 1.2f), (5f, 0f), (2.2f, 0f), (float.NaN, 1.2f), (float.NaN, -18.5f) })
+            {
+                float tx = float.IsNaN(x) ? chair.position.x : x;
+                for (int frame = 0; frame < 400; frame++)
+                {
+                    int dx = FortyTests.Steer(tx - body.position.x), dz = FortyTests.Steer(z - body.position.z);
+                    run.Do($"axis DPadX3 {dx}", $"axis DPadY3 {dz}", "wait 0.02");
+                    if (dx == 0 && dz == 0) break;
+                }
+            }
+            Assert.True(chair.position.z < -18);
+            Assert.DoesNotContain("Untagged", RankingManager.playerObjectRankList);
+            Assert.False(firstMediaNightController.gameFinito);
+        }
+
+        [Fact]
         public void FuenfundzwanzigJahreAMRunsReversedAndEndsWithExactlyOneOutside()
         {
             // Pad 1 takes TV (4), pad 2 Film (0): pad 2's character index is pad 1's slot.
