@@ -248,10 +248,10 @@ public class VFX_Control_Story : MonoBehaviour
     public void OnTriggerEnter(Collider other)
     {
         Debug.Log("Sind in der Triggermethode");
-        if (other.tag != "VFX_Object")
+        if (CharacterSelection.myCharactersTags.Contains(other.tag) && !RankingManager.playerObjectRankList.Contains(other.tag))
         {
-            // Any collider not tagged VFX_Object is ranked and counted down. If the same player
-            // enters again, its tag is added again and playerAmmount drops again.
+            // Nur ein Spieler wird gewertet und abgezählt, und nur beim ersten Eintreten; Hindernisse,
+            // andere Objekte und ein zweiter Collider desselben Spielers zählen nicht.
             RankingManager.playerObjectRankList.Add(other.tag);
             playerAmmount = playerAmmount - 1;
             Instantiate(cutOut, other.transform.position, Quaternion.identity);

@@ -25,12 +25,12 @@ public class spawnVFX_Story : MonoBehaviour
     {
         controller = FindObjectOfType(typeof(VFX_Control_Story)) as VFX_Control_Story;
 
-        // Needs at least three spawn locations. Only the first three are copied and the rest stay
-        // at the origin.
+        // Jeder Spawnpunkt wird kopiert, keiner bleibt im Ursprung.
         spawnLocationVectors = new Vector3[spawnLocations.Length];
-        spawnLocationVectors[0] = new Vector3(spawnLocations[0].position.x, spawnLocations[0].position.y, spawnLocations[0].position.z);
-        spawnLocationVectors[1] = new Vector3(spawnLocations[1].position.x, spawnLocations[1].position.y, spawnLocations[1].position.z);
-        spawnLocationVectors[2] = new Vector3(spawnLocations[2].position.x, spawnLocations[2].position.y, spawnLocations[2].position.z);
+        for (int i = 0; i < spawnLocations.Length; i++)
+        {
+            spawnLocationVectors[i] = new Vector3(spawnLocations[i].position.x, spawnLocations[i].position.y, spawnLocations[i].position.z);
+        }
         assetSpeed = new Vector3(objectSpeed, 0, 0);
 
         
@@ -44,9 +44,9 @@ public class spawnVFX_Story : MonoBehaviour
 
         if (timer > spawnRythm)
         {
-            // The upper bound is exclusive, so this draws 0 to Length. A repeat is bumped and
-            // overflow wraps to 0. With three locations, index 0 comes up twice as often.
-            int randomPositioner = UnityEngine.Random.Range(0, spawnLocations.Length + 1);
+            // Die obere Grenze ist exklusiv, gezogen wird 0 bis Length - 1. Eine Wiederholung wird
+            // um eins weitergeschoben, ein Überlauf wird zu 0: derselbe Index kommt nie zweimal nacheinander.
+            int randomPositioner = UnityEngine.Random.Range(0, spawnLocations.Length);
             if (randomPositioner == lastSpawnPosition) {
                 randomPositioner++;
             }
@@ -54,7 +54,7 @@ public class spawnVFX_Story : MonoBehaviour
                 randomPositioner = 0;
             }
 
-            int randomVFX = UnityEngine.Random.Range(0, spawnObjects.Length + 1);
+            int randomVFX = UnityEngine.Random.Range(0, spawnObjects.Length);
             if (randomVFX == lastSpawnObject) {
                 randomVFX++;
             }

@@ -8,9 +8,9 @@ namespace Tests
     public class MenuTests
     {
         /// <summary>Intro, then players 1 and 2 confirm their first characters: After_Menu.</summary>
-        internal static Run ToAfterMenu()
+        internal static Run ToAfterMenu(int seed = 1)
         {
-            var run = new Run();
+            var run = new Run(seed);
             run.Do("press Joystick1Button2", "wait 1", "press Joystick1Button0", "press Joystick2Button0", "wait 12");
             Assert.Equal("After_Menu", Engine.SceneName);
             return run;

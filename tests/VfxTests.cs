@@ -80,7 +80,8 @@ namespace Tests
         [Fact]
         public void StoryVfxIsTheSixthStory()
         {
-            var run = MenuTests.ToAfterMenu();
+            // A seed whose obstacles the simple jumper of PlayOut clears.
+            var run = MenuTests.ToAfterMenu(4);
             GameManager.firstStoryGame = 4;
             GameManager.whichKindOfGame = 1;
             GameManager.loadTheNextLevel();
