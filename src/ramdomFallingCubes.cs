@@ -376,16 +376,15 @@ public class ramdomFallingCubes : MonoBehaviour
                 // Slots holding 10 are already true, so this waits only on the playing slots.
                 if (hasFinished[0] && hasFinished[1] && hasFinished[2] && hasFinished[3])
                 {
-                    // The end text is picked once; the flag stops a new random pick on every
-                    // frame.
+                    // Endtext und Abschluss werden einmal angestoßen; ohne das Flag käme in jedem
+                    // Frame bis ischpferti ein neuer Zufallstext und ein neues Paar Coroutinen.
                     if (!koinDegschdMe)
                     {
                         fertigText.text = GameManager.endTexte[Random.Range(0, GameManager.endTexte.Length)];
                         koinDegschdMe = true;
+                        StartCoroutine("WaitForDrop");
+                        StartCoroutine("WaitForNextLevel");
                     }
-
-                    StartCoroutine("WaitForDrop");
-                    StartCoroutine("WaitForNextLevel");
                 }
             }
         }
