@@ -25,9 +25,9 @@ public class pushOtherPlayer : MonoBehaviour
     private float timer3 = 0f;
     private float timer4 = 0f;
     GameObject punchSound;
-    // Knopfdrücke der vier Pads: in Update gemerkt, gelten für genau einen Physikschritt
-    bool[] pressed = new bool[4];
-    bool[] pressedThisStep = new bool[4];
+    // Tastendrücke aus Update, bis zum nächsten Physikschritt gemerkt, und die dieses Schritts
+    bool[] gedrueckt = new bool[4];
+    bool[] gedruecktImSchritt = new bool[4];
 
 
     // Use this for initialization
@@ -88,26 +88,28 @@ public class pushOtherPlayer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Joystick1Button0)) pressed[0] = true;
-        if (Input.GetKeyDown(KeyCode.Joystick2Button0)) pressed[1] = true;
-        if (Input.GetKeyDown(KeyCode.Joystick3Button0)) pressed[2] = true;
-        if (Input.GetKeyDown(KeyCode.Joystick4Button0)) pressed[3] = true;
+        // GetKeyDown gilt nur im Frame des Drucks, OnTriggerStay läuft aber im Physiktakt.
+        if (Input.GetKeyDown(KeyCode.Joystick1Button0)) gedrueckt[0] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick2Button0)) gedrueckt[1] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick3Button0)) gedrueckt[2] = true;
+        if (Input.GetKeyDown(KeyCode.Joystick4Button0)) gedrueckt[3] = true;
     }
 
     void FixedUpdate()
     {
-        for (int i = 0; i < pressed.Length; i++)
+        for (int i = 0; i < gedrueckt.Length; i++)
         {
-            pressedThisStep[i] = pressed[i];
-            pressed[i] = false;
+            gedruecktImSchritt[i] = gedrueckt[i];
+            gedrueckt[i] = false;
         }
     }
 
     public void OnTriggerStay(Collider other)
     {
+        // Nur die Hand-Hitbox eines Spielers zählt: statische Geometrie hat keinen Rigidbody, der
+        // Körper-Collider eines Spielers kein Eltern-Transform.
+        if (other.transform.parent == null || other.GetComponentInParent<Rigidbody>() == null) return;
 
-        
-        // The touching collider must have a parent transform, or this throws.
         parent = other.transform.parent.gameObject;
 
         pushForce = new Vector3(0, 7, 10);
@@ -133,31 +135,31 @@ public class pushOtherPlayer : MonoBehaviour
                     pushDirection = pushDirection * -1;
                     // The button checked is that of the slot owning the touching collider. A press
                     // pushes once, however many of its colliders touch this hitbox.
-                    if (i == 0 && pressedThisStep[0])
+                    if (i == 0 && gedruecktImSchritt[0])
                     {
-                        pressedThisStep[0] = false;
+                        gedruecktImSchritt[0] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                       Vector3  v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity); 
 
                     }
-                    if (i == 1 && pressedThisStep[1])
+                    if (i == 1 && gedruecktImSchritt[1])
                     {
-                        pressedThisStep[1] = false;
+                        gedruecktImSchritt[1] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                        Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);
                     }
-                    if (i == 2 && pressedThisStep[2])
+                    if (i == 2 && gedruecktImSchritt[2])
                     {
-                        pressedThisStep[2] = false;
+                        gedruecktImSchritt[2] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                        Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);
                     }
-                    if (i == 3 && pressedThisStep[3])
+                    if (i == 3 && gedruecktImSchritt[3])
                     {
-                        pressedThisStep[3] = false;
+                        gedruecktImSchritt[3] = false;
                         GetComponentInParent<Rigidbody>().AddForce(pushDirection * force, ForceMode.Impulse);
                        Vector3 v = new Vector3(transform.position.x, transform.position.y, transform.position.z);
                        Object.Instantiate(punchSound, v, Quaternion.identity);

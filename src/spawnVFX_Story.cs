@@ -44,18 +44,18 @@ public class spawnVFX_Story : MonoBehaviour
 
         if (timer > spawnRythm)
         {
-            // Die obere Grenze ist exklusiv, gezogen wird 0 bis Length - 1. Eine Wiederholung wird
-            // um eins weitergeschoben, ein Überlauf wird zu 0: derselbe Index kommt nie zweimal nacheinander.
-            int randomPositioner = UnityEngine.Random.Range(0, spawnLocations.Length);
-            if (randomPositioner == lastSpawnPosition) {
+            // Gezogen wird einer der Length - 1 anderen Indizes, jeder gleich oft: ab dem letzten
+            // wird um eins weitergeschoben, so kommt derselbe Index nie zweimal nacheinander.
+            int randomPositioner = UnityEngine.Random.Range(0, spawnLocations.Length - 1);
+            if (randomPositioner >= lastSpawnPosition) {
                 randomPositioner++;
             }
             if (randomPositioner >= spawnLocations.Length) {
                 randomPositioner = 0;
             }
 
-            int randomVFX = UnityEngine.Random.Range(0, spawnObjects.Length);
-            if (randomVFX == lastSpawnObject) {
+            int randomVFX = UnityEngine.Random.Range(0, spawnObjects.Length - 1);
+            if (randomVFX >= lastSpawnObject) {
                 randomVFX++;
             }
             if (randomVFX >= spawnObjects.Length) {

@@ -8,9 +8,9 @@ namespace Tests
     public class MenuTests
     {
         /// <summary>Intro, then players 1 and 2 confirm their first characters: After_Menu.</summary>
-        internal static Run ToAfterMenu(int seed = 1)
+        internal static Run ToAfterMenu()
         {
-            var run = new Run(seed);
+            var run = new Run();
             run.Do("press Joystick1Button2", "wait 1", "press Joystick1Button0", "press Joystick2Button0", "wait 12");
             Assert.Equal("After_Menu", Engine.SceneName);
             return run;

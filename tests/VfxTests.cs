@@ -80,8 +80,7 @@ namespace Tests
         [Fact]
         public void StoryVfxIsTheSixthStory()
         {
-            // A seed whose obstacles the simple jumper of PlayOut clears.
-            var run = MenuTests.ToAfterMenu(4);
+            var run = MenuTests.ToAfterMenu();
             GameManager.firstStoryGame = 4;
             GameManager.whichKindOfGame = 1;
             GameManager.loadTheNextLevel();

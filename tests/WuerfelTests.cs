@@ -17,12 +17,15 @@ namespace Tests
             var film = GameObject.FindWithTag("Player_Film").transform;
             var ca = GameObject.FindWithTag("Player_CA").transform;
 
-            // The two walk toward each other and meet.
+            // The two walk toward each other and meet; the platform under their hand hitboxes is no player and passes without an error.
+            var log = new System.IO.StringWriter();
+            System.Console.SetError(log);
             var walk = run.Do("axis DPadX1 -1", "axis DPadX2 1", "wait 1", "axis DPadX1 0", "axis DPadX2 0", "wait 0.5");
             Assert.Contains("anim Film(Clone) run=true", walk);
             Assert.Contains("sound walking1 play", walk);
             Assert.InRange(ca.position.x - film.position.x, 0.9f, 1.1f);
             Assert.Equal(90, film.eulerAngles.y, 0);
+            Assert.DoesNotContain("NullReferenceException", log.ToString());
 
             // Pad 2 pushes: Film, touching CA's hitbox, is knocked away, once for one press.
             float before = film.position.x;
