@@ -1,7 +1,6 @@
 // Jobs of the board loop: the board round, the briefing, the podium, the final ceremony, the end screen.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -32,13 +31,6 @@ namespace Tests
             for (int i = 0; i < scores.Length; i++) GameManager.player[i].score = scores[i];
             Engine.LoadNow("Gameboard");
             return run.Do("wait 10");
-        }
-
-        private static StringWriter CaptureLog()
-        {
-            var log = new StringWriter();
-            Console.SetError(log);
-            return log;
         }
 
         private static void AssertAt(Vector3 expected, string tag) =>
@@ -105,7 +97,7 @@ namespace Tests
         public void BriefingShowsTheGameAndLoadsItWhenAllJoinedAreReady()
         {
             var run = ToGameboard(2);
-            var log = CaptureLog();
+            var log = Run.CaptureLog();
             Assert.Equal("scene Before_Minigame", Round(run, 0).Last());
             // The opening story is chosen once.
             Assert.Single(log.ToString().Split('\n'), l => l.StartsWith("In GameManager.storygame"));
@@ -163,7 +155,7 @@ namespace Tests
         public void LastGamePlayedAndLeaderPastFortyLoadsTheFinalCeremony()
         {
             var run = ToGameboard(2);
-            var log = CaptureLog();
+            var log = Run.CaptureLog();
             GameManager.playedLastGame = true;
             var lines = Round(run, 40, 38, 42);
             // The leader on 42 walks to tile 40 and idles there; choosing the ceremony throws nothing.

@@ -70,8 +70,7 @@ namespace Tests
             // Both stand in the first light: nobody is out and the next light has a second less.
             // The light's cone touching their hand hitboxes is no player and passes without an error.
             var control = UnityEngine.Object.FindObjectOfType<vierzigJahreController>();
-            var log = new System.IO.StringWriter();
-            Console.SetError(log);
+            var log = Run.CaptureLog();
             lines.AddRange(IntoTheLight(run));
             while (control.timeToNextLight == 10) lines.AddRange(run.Do("wait 0.02"));
             Assert.DoesNotContain("NullReferenceException", log.ToString());

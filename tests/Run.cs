@@ -50,6 +50,14 @@ namespace Tests
             return lines;
         }
 
+        /// <summary>From now on the game's log (stderr) goes into the returned writer.</summary>
+        public static StringWriter CaptureLog()
+        {
+            var log = new StringWriter();
+            Console.SetError(log);
+            return log;
+        }
+
         /// <summary>How many Invokes ("invokes") or coroutines ("routines") the scene's scripts have waiting.</summary>
         public static int Waiting(string list) =>
             ((System.Collections.ICollection)typeof(Engine).GetField(list, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count;

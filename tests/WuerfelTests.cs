@@ -18,8 +18,7 @@ namespace Tests
             var ca = GameObject.FindWithTag("Player_CA").transform;
 
             // The two walk toward each other and meet; the platform under their hand hitboxes is no player and passes without an error.
-            var log = new System.IO.StringWriter();
-            System.Console.SetError(log);
+            var log = Run.CaptureLog();
             var walk = run.Do("axis DPadX1 -1", "axis DPadX2 1", "wait 1", "axis DPadX1 0", "axis DPadX2 0", "wait 0.5");
             Assert.Contains("anim Film(Clone) run=true", walk);
             Assert.Contains("sound walking1 play", walk);
