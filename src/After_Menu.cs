@@ -8,7 +8,7 @@ using FMOD.Studio;
 
 public class After_Menu : MonoBehaviour {
 
-	After_Menu_Controller befcontroller;
+	After_Menu_Controller aftercontroller;
 
 	public bool[] playerReadyArray;
 	public float delayBetweenScenes = 1.5f;
@@ -24,7 +24,7 @@ public class After_Menu : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		befcontroller = FindObjectOfType<After_Menu_Controller> ();
+		aftercontroller = FindObjectOfType<After_Menu_Controller> ();
 		// One slot per joystick, indexed by joystick number minus one.
 		playerReadyArray = new bool[4];
 
@@ -37,7 +37,7 @@ public class After_Menu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The countdown starts once every player in GameManager.player has confirmed.
-		if (befcontroller.doYouWantToStartCounter == GameManager.player.Count) {
+		if (aftercontroller.doYouWantToStartCounter == GameManager.player.Count) {
 			countdownToStart = true;
 		}
 

@@ -254,7 +254,6 @@ public class CharacterSelection : MonoBehaviour
                 // index and re-enable the selected sound, but the player is added only once below.
                 player1hasSelected = true;
 
-                GameObject showedChar = GameObject.FindWithTag(myCharactersTags[selectedCharacterPlayer1]);
                 selectedCharacters[0] = selectedCharacterPlayer1;
                 GameObject.Find("Player1_Selected").GetComponent<StudioEventEmitter>().enabled = true;
                 // Swaps the idle pose for the winner pose to show the choice.
@@ -292,7 +291,6 @@ public class CharacterSelection : MonoBehaviour
 
                 player2hasSelected = true;
 
-                GameObject showedChar = GameObject.FindWithTag(myCharactersTags[selectedCharacterPlayer2]);
                 selectedCharacters[1] = selectedCharacterPlayer2;
                 GameObject.Find("Player2_Selected").GetComponent<StudioEventEmitter>().enabled = true;
                 GameObject.FindGameObjectWithTag(myCharactersTags[selectedCharacterPlayer2]).GetComponent<Animator>().SetBool("idle", false);
@@ -326,7 +324,6 @@ public class CharacterSelection : MonoBehaviour
 
                 player3hasSelected = true;
 
-                GameObject showedChar = GameObject.FindWithTag(myCharactersTags[selectedCharacterPlayer3]);
                 selectedCharacters[2] = selectedCharacterPlayer3;
                 GameObject.Find("Player3_Selected").GetComponent<StudioEventEmitter>().enabled = true;
                 GameObject.FindGameObjectWithTag(myCharactersTags[selectedCharacterPlayer3]).GetComponent<Animator>().SetBool("idle", false);
@@ -360,7 +357,6 @@ public class CharacterSelection : MonoBehaviour
 
                 player4hasSelected = true;
 
-                GameObject showedChar = GameObject.FindWithTag(myCharactersTags[selectedCharacterPlayer4]);
                 selectedCharacters[3] = selectedCharacterPlayer4;
                 GameObject.Find("Player4_Selected").GetComponent<StudioEventEmitter>().enabled = true;
                 GameObject.FindGameObjectWithTag(myCharactersTags[selectedCharacterPlayer4]).GetComponent<Animator>().SetBool("idle", false);
