@@ -60,8 +60,8 @@ public class GameBoard : MonoBehaviour {
         
 
         // Per-round scores are cleared each time the board is shown.
-        foreach (Player player1 in GameManager.player) {
-            player1.temporaryScore = 0;
+        foreach (Player player in GameManager.player) {
+            player.temporaryScore = 0;
         }
             
         // This flag is static, so the board theme emitter is switched on only on the first board
@@ -112,21 +112,21 @@ public class GameBoard : MonoBehaviour {
         }
 
         //Anzeigetext für wie viele jahre noch
-        int tempScore = GameManager.player[0].score;
+        int firstScore = GameManager.player[0].score;
         for (int k = 1; k < GameManager.player.Count; k++) {
-            if (tempScore < GameManager.player[k].score) {
-                tempScore = GameManager.player[k].score;
+            if (firstScore < GameManager.player[k].score) {
+                firstScore = GameManager.player[k].score;
             }
         }
 
         // Only the leader counts. A leader on 37 gives "Noch 3 Jahre", 39 gives the singular "Noch
         // 1 Jahr", and 40 or more gives "Fast Fertig!". At least one player is required.
-        if (40 - tempScore > 1) {
+        if (40 - firstScore > 1) {
             Debug.Log("Text mit Jahre");
-            howManyYearsLeftText.text = "Noch " + (40 - tempScore) + " Jahre";
-        } else if (40 - tempScore == 1) {
+            howManyYearsLeftText.text = "Noch " + (40 - firstScore) + " Jahre";
+        } else if (40 - firstScore == 1) {
             Debug.Log("Text mit Jahr");
-            howManyYearsLeftText.text = "Noch " + (40 - tempScore) + " Jahr";
+            howManyYearsLeftText.text = "Noch " + (40 - firstScore) + " Jahr";
         } else {
             howManyYearsLeftText.text = "Fast Fertig!";
         }

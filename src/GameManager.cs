@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -102,10 +101,10 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// The index moves before loading, so starting from 0 the order is Wuerfel, VFX_Random, S-Bahn,
-    /// Wuerfel. The limit 2 must equal miniGames.Length - 1.
+    /// Wuerfel.
     /// </summary>
     public static void randomMinigame() {
-        if (whichRandomGame < 2) {
+        if (whichRandomGame < miniGames.Length - 1) {
             whichRandomGame += 1;
         } else {
             whichRandomGame = 0;
@@ -213,9 +212,9 @@ public class GameManager : MonoBehaviour
     }
     public static bool IsFirst(Player p) {
         Player first = null;
-        foreach(Player player1 in player) {
-            if(player1.Equals(p)==false && p.score < player1.score) {
-                first = player1;
+        foreach(Player other in player) {
+            if(other.Equals(p)==false && p.score < other.score) {
+                first = other;
             } else if(first == null) {
                 first = p;
             }
