@@ -214,9 +214,8 @@ public class FinalRankingManager : MonoBehaviour
     // sortiert die Spieler aufsteigend nach ihren Punkten
     public Player[] sortPlayer(List<Player> playerList)
     {
-        Player[] sortedPlayerScore = new Player[playerList.Count];
         // ToArray gives a copy, so GameManager.player itself is never reordered.
-        sortedPlayerScore = playerList.ToArray();
+        Player[] sortedPlayers = playerList.ToArray();
 
 
         int resultCount = 0;
@@ -231,17 +230,17 @@ public class FinalRankingManager : MonoBehaviour
                 resultCount = 0;
                 for (int j = 1; j < playerList.Count; j++)
                 {
-                    if (sortedPlayerScore[j - 1].score > sortedPlayerScore[j].score)
+                    if (sortedPlayers[j - 1].score > sortedPlayers[j].score)
                     {
-                        Player saveScore = sortedPlayerScore[j - 1];
-                        sortedPlayerScore[j - 1] = sortedPlayerScore[j];
-                        sortedPlayerScore[j] = saveScore;
+                        Player saveScore = sortedPlayers[j - 1];
+                        sortedPlayers[j - 1] = sortedPlayers[j];
+                        sortedPlayers[j] = saveScore;
                     }
-                    else if (sortedPlayerScore[j - 1].score <= sortedPlayerScore[j].score)
+                    else if (sortedPlayers[j - 1].score <= sortedPlayers[j].score)
                         resultCount++;
                 }
             }
         }
-        return sortedPlayerScore;
+        return sortedPlayers;
     }
 }

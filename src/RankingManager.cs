@@ -34,7 +34,7 @@ public class RankingManager : MonoBehaviour
     /// <summary>
     /// Counts down from the last rank; each rank index is also its spawn point index.
     /// </summary>
-    int i = GameManager.player.Count - 1;
+    int rankToSpawn = GameManager.player.Count - 1;
 
     private int howManyPlayers;
 
@@ -121,7 +121,7 @@ public class RankingManager : MonoBehaviour
 
         // startSpawnPlayers is never reset; after 0.5 s the pace comes from playerspawned, cleared
         // one second later by WaitPlayersToSpawn, so roughly one player per second.
-        if (startSpawnPlayers >= startSpawnPlayersTarget && i>= 0 && playerspawned == false)
+        if (startSpawnPlayers >= startSpawnPlayersTarget && rankToSpawn>= 0 && playerspawned == false)
         {
             Debug.Log("in der ersten if");
 
@@ -130,16 +130,16 @@ public class RankingManager : MonoBehaviour
             for (int j = 0; j < CharacterSelection.myCharactersTags.Count; j++)
             {
                 Debug.Log("In der For");
-                if (playerObjectRankList[i] == CharacterSelection.myCharactersTags[j])
+                if (playerObjectRankList[rankToSpawn] == CharacterSelection.myCharactersTags[j])
                 {
-                    Debug.Log("Jetzt wird gleich folgender geaddet: " + playerObjectRankList[i]);
-                    StartCoroutine(WaitPlayersToSpawn(i, j));
+                    Debug.Log("Jetzt wird gleich folgender geaddet: " + playerObjectRankList[rankToSpawn]);
+                    StartCoroutine(WaitPlayersToSpawn(rankToSpawn, j));
                     
                         howManyPlayers++;
                     
                 }
             }
-            i--;
+            rankToSpawn--;
         }
 
 
@@ -247,15 +247,15 @@ public class RankingManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Spawns character j at spawnPoints[_i] turned 180 degrees, then picks the animation by rank:
+    /// Spawns character j at spawnPoints[rank] turned 180 degrees, then picks the animation by rank:
     /// first wins, last loses, others idle.
     /// </summary>
-    IEnumerator WaitPlayersToSpawn(int _i, int j)
+    IEnumerator WaitPlayersToSpawn(int rank, int j)
     {
         yield return new WaitForSeconds(1f);
         Debug.Log("Bin in Coroutine");
-        Debug.Log(_i +" " + j);
-        Instantiate(CharacterSelection.myCharacters[j], spawnPoints[_i].position, Quaternion.Euler(0f, 180f, 0f));
+        Debug.Log(rank +" " + j);
+        Instantiate(CharacterSelection.myCharacters[j], spawnPoints[rank].position, Quaternion.Euler(0f, 180f, 0f));
 
         for (int k = 0; k < playerObjectRankList.Count; k++)
         {
