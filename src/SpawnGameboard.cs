@@ -24,7 +24,7 @@ public class SpawnGameboard : MonoBehaviour
     public float spawnScale;
     private bool wasScaled;
     private float hoeher;
-    private bool positionComperator;
+    private bool positionsSeparated;
 
 
     void Start()
@@ -35,14 +35,14 @@ public class SpawnGameboard : MonoBehaviour
         spawnPositions[1] = oldSpawnPositions[1];
         spawnPositions[2] = oldSpawnPositions[2];
         spawnPositions[3] = oldSpawnPositions[3];
-        positionComperator = false;
+        positionsSeparated = false;
 
         // Separates occupied spawns that lie within 1 unit of each other. Only the first slot that
         // finds a neighbour moves others, and each moved slot goes further along z: 0.8, then 1.6,
         // then 2.4.
         for (int i = 0; i < CharacterSelection.selectedCharacters.Length; i++)
         {
-            if (CharacterSelection.selectedCharacters[i] != 10 && positionComperator == false)
+            if (CharacterSelection.selectedCharacters[i] != 10 && positionsSeparated == false)
             {              
                 for (int j = 0; j < spawnPositions.Length; j++)
                 {
@@ -52,7 +52,7 @@ public class SpawnGameboard : MonoBehaviour
                         {
                             spawnPositions[j].z += hoeher;
                             hoeher += 0.8f;
-                            positionComperator = true;
+                            positionsSeparated = true;
                         }
                     }
                 }

@@ -14,9 +14,9 @@ public class cameraGameboard : MonoBehaviour
     /// </summary>
     private Vector3 cameraPosition = new Vector3(13.39f, 6.12f, -2.11f);
     private int howManyPlayers;
-    private float tempX;
-    private float tempY;
-    private float tempZ;
+    private float centerX;
+    private float centerY;
+    private float centerZ;
 
     // Start is called before the first frame update
     void Start()
@@ -38,33 +38,31 @@ public class cameraGameboard : MonoBehaviour
     void Update()
     {
 
-        tempX = 0f;
-        tempY = 0f;
-        tempZ = 0f;
+        centerX = 0f;
+        centerY = 0f;
+        centerZ = 0f;
         for (int i = 0; i < CharacterSelection.selectedCharacters.Length; i++)
         {
             if (CharacterSelection.selectedCharacters[i] != 10)
             {
                playerpositions[i] = GameObject.FindGameObjectWithTag(CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]]).transform;
-               tempX += playerpositions[i].transform.position.x;
-               tempY += playerpositions[i].transform.position.y;
-               tempZ += playerpositions[i].transform.position.z;
+               centerX += playerpositions[i].transform.position.x;
+               centerY += playerpositions[i].transform.position.y;
+               centerZ += playerpositions[i].transform.position.z;
             }
         }
 
         // The divisor is the number of active slots counted once in Start.
-        tempX = tempX / howManyPlayers;
-        tempY = tempY / howManyPlayers;
-        tempZ = tempZ / howManyPlayers;
+        centerX = centerX / howManyPlayers;
+        centerY = centerY / howManyPlayers;
+        centerZ = centerZ / howManyPlayers;
 
-        Vector3 tempVector3 = new Vector3(tempX, tempY, tempZ);
-
-        transform.LookAt(tempVector3);
+        transform.LookAt(new Vector3(centerX, centerY, centerZ));
 
         // The camera sits 15 units along +x from the centre, capped at x 13.39, and z is clamped
         // to [-4, 0]. Example: centre x=-5, z=-6 gives (10, 6.12, -4).
-        cameraPosition.x = tempX+15;
-        cameraPosition.z = tempZ;
+        cameraPosition.x = centerX+15;
+        cameraPosition.z = centerZ;
 
         if (cameraPosition.x >= 13.39f)
         {
