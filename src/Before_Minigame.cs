@@ -147,13 +147,13 @@ public class Before_Minigame : MonoBehaviour {
     /// </summary>
     public void findRightText() {
         if (GameManager.whichGameMode == 1) {
-            description.text = "" + storyGameDescription[GameManager.whichStoryGame];
+            description.text = storyGameDescription[GameManager.whichStoryGame];
         }
         if (GameManager.whichGameMode == 2) {
-            description.text = "" + randomGameDescription[GameManager.whichRandomGame];
+            description.text = randomGameDescription[GameManager.whichRandomGame];
         }
         if (GameManager.whichGameMode == 3) {
-            description.text = "" + amQuizDescription[0];
+            description.text = amQuizDescription[0];
         }
     }
 

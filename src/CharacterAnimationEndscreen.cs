@@ -46,31 +46,31 @@ public class CharacterAnimationEndscreen : MonoBehaviour
                 if (CharacterSelection.selectedCharacters[i] != 10) //An array in welchem lauter Zahlen 0-3 stehen, welche angeben welcher Charakter ausgewählt wurde. falls er Zahl 10 ist soll geskippt werden
                 {
                     int random = Random.Range(0, 3);
-                    string tempTag = CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]];
-                    Debug.Log("temptempTag: " + tempTag);
+                    string characterTag = CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]];
+                    Debug.Log("temptempTag: " + characterTag);
 
                     Debug.Log("RandomIndex: " + random);
 
                     if (random == 0)
                     {
                         Debug.Log("Level2");
-                        GameObject.FindGameObjectWithTag(tempTag).GetComponent<Animator>().SetBool("winner", true);
+                        GameObject.FindGameObjectWithTag(characterTag).GetComponent<Animator>().SetBool("winner", true);
 
                     }
 
                     if (random == 1)
                     {
                         Debug.Log("Level3");
-                        GameObject.FindGameObjectWithTag(tempTag).GetComponent<Animator>().SetBool("idle", true);
+                        GameObject.FindGameObjectWithTag(characterTag).GetComponent<Animator>().SetBool("idle", true);
                         Debug.Log("Hinter Animation");
                     }
 
                     if (random == 2)
                     {
                         Debug.Log("Level4");
-                        GameObject.FindGameObjectWithTag(tempTag).GetComponent<Animator>().SetBool("jump1", true);
+                        GameObject.FindGameObjectWithTag(characterTag).GetComponent<Animator>().SetBool("jump1", true);
 
-                        jumping.Add(tempTag);
+                        jumping.Add(characterTag);
                         somebodysJumping = true;
                         Debug.Log("Hinter Animation");
                     }
