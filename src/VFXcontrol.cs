@@ -16,7 +16,7 @@ public class VFXcontrol : MonoBehaviour
     /// Read once when the component is created, so SpawnPlayers.rb must already be filled by then.
     /// Entries are indexed by selection slot 0 to 3, matching the joystick number.
     /// </summary>
-    private Rigidbody[] rbs = SpawnPlayers.rb as Rigidbody[];
+    private Rigidbody[] rbs = SpawnPlayers.rb;
 
     private bool[] constrained = new bool[4];
     private Vector3 forwardForce;
