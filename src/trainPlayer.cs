@@ -185,7 +185,7 @@ public class trainPlayer : MonoBehaviour
             }
         }
 
-        bool needToReverse = false;
+        bool wasAlreadyInTheList = false;
         if (startTimerInt > 0)
         {
             startTimerText.text = startTimerInt + "";
@@ -241,17 +241,17 @@ public class trainPlayer : MonoBehaviour
             {
                 if (CharacterSelection.selectedCharacters[i] < 10)
                 {
-                    needToReverse = false;
+                    wasAlreadyInTheList = false;
                     for (int j = 0; j < RankingManager.playerObjectRankList.Count; j++)
                     {
                         if (CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]] == RankingManager.playerObjectRankList[j])
                         {
                             Debug.Log("REACH 1");
-                            needToReverse = true;
+                            wasAlreadyInTheList = true;
                         }
                     }
 
-                    if (needToReverse == false)
+                    if (wasAlreadyInTheList == false)
                     {
                         Debug.Log("REACH 2");
                         RankingManager.playerObjectRankList.Add(CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]]);
