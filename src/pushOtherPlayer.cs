@@ -121,8 +121,6 @@ public class pushOtherPlayer : MonoBehaviour
             {
                 if (CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]] == other.GetComponentInParent<Rigidbody>().tag)
                 {
-                    GameObject player = GameObject.FindGameObjectWithTag(CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]]);
-
                     pushDirection = transform.position - other.GetComponentInParent<Rigidbody>().transform.position;
 
                     pushDirection.y = pushDirection.y + upforce;
