@@ -803,8 +803,8 @@ public class QuizGame : MonoBehaviour {
                     timer = 0;
                 }
 
-                foreach (GameObject trueAnswer in panels) {
-                    trueAnswer.SetActive(false);
+                foreach (GameObject panel in panels) {
+                    panel.SetActive(false);
                 }
 
                 antwortLinks.text = string.Empty;
