@@ -145,8 +145,8 @@ public class VFXcontrol : MonoBehaviour
         for (int i = 0; i < GameManager.player.Count; i++)
         {
             Debug.Log("Sind im schleife lan");
-            GameObject tempRace = GameObject.FindGameObjectWithTag(CharacterSelection.myCharactersTags[GameManager.player[i].tagIndex]);
-            tempRace.AddComponent<allowedtojumpscript>();
+            GameObject character = GameObject.FindGameObjectWithTag(CharacterSelection.myCharactersTags[GameManager.player[i].tagIndex]);
+            character.AddComponent<allowedtojumpscript>();
         }
     }
 
