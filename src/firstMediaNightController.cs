@@ -282,8 +282,8 @@ public class firstMediaNightController : MonoBehaviour{
             rbs[0].GetComponent<Animator>().SetBool("run", false);
             rbs[0].GetComponent<Animator>().SetBool("loser", true);
             
-            Vector3 positionSEE = new Vector3(rbs[0].transform.position.x, rbs[0].transform.position.y, rbs[0].transform.position.z);
-            loser.gameObject.transform.position = positionSEE;
+            Vector3 positionLoser = new Vector3(rbs[0].transform.position.x, rbs[0].transform.position.y, rbs[0].transform.position.z);
+            loser.gameObject.transform.position = positionLoser;
             // WaitLooser switches the loser emitter on 0.4 s after this call.
             StartCoroutine(WaitLooser());
             
@@ -308,8 +308,8 @@ public class firstMediaNightController : MonoBehaviour{
         {
             rbs[1].GetComponent<Animator>().SetBool("run", false);
             rbs[1].GetComponent<Animator>().SetBool("loser", true);
-            Vector3 positionSEE1 = new Vector3(rbs[1].transform.position.x, rbs[1].transform.position.y, rbs[1].transform.position.z);
-            loser.gameObject.transform.position = positionSEE1;
+            Vector3 positionLoser = new Vector3(rbs[1].transform.position.x, rbs[1].transform.position.y, rbs[1].transform.position.z);
+            loser.gameObject.transform.position = positionLoser;
             StartCoroutine(WaitLooser());
             
         }
@@ -332,8 +332,8 @@ public class firstMediaNightController : MonoBehaviour{
         {
             rbs[2].GetComponent<Animator>().SetBool("run", false);
             rbs[2].GetComponent<Animator>().SetBool("loser", true);
-            Vector3 positionSEE3 = new Vector3(rbs[2].transform.position.x, rbs[2].transform.position.y, rbs[2].transform.position.z);
-            loser.gameObject.transform.position = positionSEE3;
+            Vector3 positionLoser = new Vector3(rbs[2].transform.position.x, rbs[2].transform.position.y, rbs[2].transform.position.z);
+            loser.gameObject.transform.position = positionLoser;
             StartCoroutine(WaitLooser());
         }
 
@@ -354,8 +354,8 @@ public class firstMediaNightController : MonoBehaviour{
         {
             rbs[3].GetComponent<Animator>().SetBool("run", false);
             rbs[3].GetComponent<Animator>().SetBool("loser", true);
-            Vector3 positionSEE4 = new Vector3(rbs[3].transform.position.x, rbs[3].transform.position.y, rbs[3].transform.position.z);
-            loser.gameObject.transform.position = positionSEE4;
+            Vector3 positionLoser = new Vector3(rbs[3].transform.position.x, rbs[3].transform.position.y, rbs[3].transform.position.z);
+            loser.gameObject.transform.position = positionLoser;
             StartCoroutine(WaitLooser());
         }
 
@@ -458,10 +458,10 @@ public class firstMediaNightController : MonoBehaviour{
                 walking1.GetComponent<StudioEventEmitter>().enabled = true;
                 timer1 = 0;
 
-                Quaternion x = Quaternion.Euler(0, -90f, 0);
+                Quaternion target = Quaternion.Euler(0, -90f, 0);
                 // A Slerp factor of 0.1 each frame turns the body a tenth of the remaining angle,
                 // so the turn eases in over several frames.
-                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, x, 0.1f);
+                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, target, 0.1f);
 
             }
 
@@ -478,8 +478,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking1.GetComponent<StudioEventEmitter>().enabled = true;
                 timer1 = 0f;
 
-                Quaternion j = Quaternion.Euler(0, 90f, 0);
-                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, j, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 90f, 0);
+                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, target, 0.1f);
             }
 
             if (Input.GetAxis("DPadY1") == 1)
@@ -495,8 +495,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking1.GetComponent<StudioEventEmitter>().enabled = true;
                 timer1 = 0f;
 
-                Quaternion k = Quaternion.Euler(0, 180, 0);
-                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, k, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 180, 0);
+                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, target, 0.1f);
             }
 
             if (Input.GetAxis("DPadY1") == -1)
@@ -512,9 +512,9 @@ public class firstMediaNightController : MonoBehaviour{
                 walking1.GetComponent<StudioEventEmitter>().enabled = true;
                 timer1 = 0f;
 
-                Quaternion l = Quaternion.Euler(0, 0, 0);
-                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, l, 0.1f);
-                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, l, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 0, 0);
+                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, target, 0.1f);
+                rbs[0].rotation = Quaternion.Slerp(rbs[0].rotation, target, 0.1f);
             }
 
             //Animation
@@ -549,8 +549,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking2.GetComponent<StudioEventEmitter>().enabled = true;
                 timer2 = 0f;
 
-                Quaternion x = Quaternion.Euler(0, -90f, 0);
-                rbs[1].rotation = Quaternion.Slerp(rbs[1].rotation, x, 0.1f);
+                Quaternion target = Quaternion.Euler(0, -90f, 0);
+                rbs[1].rotation = Quaternion.Slerp(rbs[1].rotation, target, 0.1f);
             }
             else if (Input.GetAxis("DPadX2") == -1)
             {
@@ -566,8 +566,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking2.GetComponent<StudioEventEmitter>().enabled = true;
                 timer2 = 0f;
                 
-                Quaternion j = Quaternion.Euler(0, 90f, 0);
-                rbs[1].rotation = Quaternion.Slerp(rbs[1].rotation, j, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 90f, 0);
+                rbs[1].rotation = Quaternion.Slerp(rbs[1].rotation, target, 0.1f);
             }
 
             if (Input.GetAxis("DPadY2") == 1)
@@ -583,8 +583,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking2.GetComponent<StudioEventEmitter>().enabled = true;
                 timer2 = 0f;
 
-                Quaternion k = Quaternion.Euler(0, 180, 0);
-                rbs[1].rotation = Quaternion.Slerp(rbs[1].rotation, k, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 180, 0);
+                rbs[1].rotation = Quaternion.Slerp(rbs[1].rotation, target, 0.1f);
 
             }
             else if (Input.GetAxis("DPadY2") == -1)
@@ -600,8 +600,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking2.GetComponent<StudioEventEmitter>().enabled = true;
                 timer2 = 0f;
 
-                Quaternion l = Quaternion.Euler(0, 0, 0);
-                rbs[1].rotation = Quaternion.Slerp(rbs[1].rotation, l, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 0, 0);
+                rbs[1].rotation = Quaternion.Slerp(rbs[1].rotation, target, 0.1f);
             }
             if (timer2 > 0.3)
             {
@@ -637,8 +637,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking3.GetComponent<StudioEventEmitter>().enabled = true;
                 timer3 = 0f;
 
-                Quaternion x = Quaternion.Euler(0, -90, 0);
-                rbs[2].rotation = Quaternion.Slerp(rbs[2].rotation, x, 0.1f);
+                Quaternion target = Quaternion.Euler(0, -90, 0);
+                rbs[2].rotation = Quaternion.Slerp(rbs[2].rotation, target, 0.1f);
             }
             else if (Input.GetAxis("DPadX3") == -1)
             {
@@ -653,8 +653,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking3.GetComponent<StudioEventEmitter>().enabled = true;
                 timer3 = 0f;
 
-                Quaternion j = Quaternion.Euler(0, 90, 0);
-                rbs[2].rotation = Quaternion.Slerp(rbs[2].rotation, j, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 90, 0);
+                rbs[2].rotation = Quaternion.Slerp(rbs[2].rotation, target, 0.1f);
             }
 
             if (Input.GetAxis("DPadY3") == 1)
@@ -670,8 +670,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking3.GetComponent<StudioEventEmitter>().enabled = true;
                 timer3 = 0f;
 
-                Quaternion k = Quaternion.Euler(0, 180, 0);
-                rbs[2].rotation = Quaternion.Slerp(rbs[2].rotation, k, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 180, 0);
+                rbs[2].rotation = Quaternion.Slerp(rbs[2].rotation, target, 0.1f);
             }
             else if (Input.GetAxis("DPadY3") == -1)
             {
@@ -686,8 +686,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking3.GetComponent<StudioEventEmitter>().enabled = true;
                 timer3 = 0f;
 
-                Quaternion l = Quaternion.Euler(0, 0, 0);
-                rbs[2].rotation = Quaternion.Slerp(rbs[2].rotation, l, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 0, 0);
+                rbs[2].rotation = Quaternion.Slerp(rbs[2].rotation, target, 0.1f);
             }
 
             if (timer3 > 0.3)
@@ -722,8 +722,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking4.GetComponent<StudioEventEmitter>().enabled = true;
                 timer4 = 0f;
 
-                Quaternion x = Quaternion.Euler(0, -90f, 0);
-                rbs[3].rotation = Quaternion.Slerp(rbs[3].rotation, x, 0.1f);
+                Quaternion target = Quaternion.Euler(0, -90f, 0);
+                rbs[3].rotation = Quaternion.Slerp(rbs[3].rotation, target, 0.1f);
             }
 
             if (Input.GetAxis("DPadX4") == -1)
@@ -739,8 +739,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking4.GetComponent<StudioEventEmitter>().enabled = true;
                 timer4 = 0f;
 
-                Quaternion j = Quaternion.Euler(0, 90f, 0);
-                rbs[3].rotation = Quaternion.Slerp(rbs[3].rotation, j, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 90f, 0);
+                rbs[3].rotation = Quaternion.Slerp(rbs[3].rotation, target, 0.1f);
             }
 
             if (Input.GetAxis("DPadY4") == 1)
@@ -756,8 +756,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking4.GetComponent<StudioEventEmitter>().enabled = true;
                 timer4 = 0f;
 
-                Quaternion k = Quaternion.Euler(0, 180, 0);
-                rbs[3].rotation = Quaternion.Slerp(rbs[3].rotation, k, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 180, 0);
+                rbs[3].rotation = Quaternion.Slerp(rbs[3].rotation, target, 0.1f);
             }
 
             if (Input.GetAxis("DPadY4") == -1)
@@ -773,8 +773,8 @@ public class firstMediaNightController : MonoBehaviour{
                 walking4.GetComponent<StudioEventEmitter>().enabled = true;
                 timer4 = 0f;
 
-                Quaternion l = Quaternion.Euler(0, 0, 0);
-                rbs[3].rotation = Quaternion.Slerp(rbs[3].rotation, l, 0.1f);
+                Quaternion target = Quaternion.Euler(0, 0, 0);
+                rbs[3].rotation = Quaternion.Slerp(rbs[3].rotation, target, 0.1f);
             }
 
             if (timer4 > 0.3)
