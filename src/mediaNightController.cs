@@ -136,7 +136,7 @@ public class mediaNightController : MonoBehaviour
         yippieReset += Time.deltaTime;
 
 
-        bool hatsiegeginscheusslicherkatastrophe = false;
+        bool alreadyRanked = false;
         // Bots are set running every frame whatever the round state; bot needs at least three
         // entries.
         bot[0].GetComponent<Animator>().SetBool("run", true);
@@ -153,7 +153,7 @@ public class mediaNightController : MonoBehaviour
             for (int i = 0; i < CharacterSelection.selectedCharacters.Length; i++)
             {
                 Debug.Log("LEVEL1");
-                hatsiegeginscheusslicherkatastrophe = false;
+                alreadyRanked = false;
                 for (int j = 0; j < RankingManager.playerObjectRankList.Count; j++)
                 {
                     Debug.Log("LEVEL2");
@@ -162,12 +162,12 @@ public class mediaNightController : MonoBehaviour
                     if ((CharacterSelection.selectedCharacters[i] != 10) && (CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]] == RankingManager.playerObjectRankList[j]))
                     {
                         Debug.Log("LEVEL3");
-                        hatsiegeginscheusslicherkatastrophe = true;
+                        alreadyRanked = true;
                         Debug.Log("GANZ DRINNE 1 und Durch fast");
                     }
                 }
                 Debug.Log("LEVEL2.1");
-                if (!hatsiegeginscheusslicherkatastrophe)
+                if (!alreadyRanked)
                 {
                     Debug.Log("LEVEL4");
                     if (CharacterSelection.selectedCharacters[i] != 10)
