@@ -100,7 +100,7 @@ public class DestroyInvisible : MonoBehaviour
             Debug.Log("Sind nach der Falsesetzmethode");
             // Set when this player's tag is already in the rank list, so only the one player not
             // yet ranked gets the winner pose. It is reset for each slot below.
-            bool winnerIsTrue = false;
+            bool alreadyRanked = false;
             for( int i = 0; i < CharacterSelection.selectedCharacters.Length; i++)
             {
                 Debug.Log("Sind in der for");
@@ -110,11 +110,11 @@ public class DestroyInvisible : MonoBehaviour
                     {
                         if (CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]] == RankingManager.playerObjectRankList[j])
                         {
-                            winnerIsTrue = true;
+                            alreadyRanked = true;
                             Debug.Log("Sind in der winnertrue");
                         }
                     }
-                    if (!winnerIsTrue)
+                    if (!alreadyRanked)
                     {
                         GameObject.FindGameObjectWithTag(CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]]).GetComponent<Animator>().SetBool("run", false);
                         Debug.Log("Findobje...: "+ GameObject.FindGameObjectWithTag(CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]]));
@@ -128,7 +128,7 @@ public class DestroyInvisible : MonoBehaviour
                     }
 
                 }
-                winnerIsTrue = false;
+                alreadyRanked = false;
             }
         }
         
