@@ -105,8 +105,6 @@ public class pushOtherPlayerFilm : MonoBehaviour
             {
                 if (CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]] == other.GetComponentInParent<Rigidbody>().tag)
                 {
-                    GameObject player = GameObject.FindGameObjectWithTag(CharacterSelection.myCharactersTags[CharacterSelection.selectedCharacters[i]]);
-
                     pushDirection = transform.position - other.GetComponentInParent<Rigidbody>().transform.position;
 
                     pushDirection.y = pushDirection.y + upforce;
