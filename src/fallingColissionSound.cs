@@ -26,8 +26,8 @@ public class fallingColissionSound : MonoBehaviour
     {
         Debug.Log("Wir spielen den Bummmm SOnd");
 
-        Vector3 temperino = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
-        Instantiate(woodFall, temperino, Quaternion.identity);
+        Vector3 spawnPosition = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z);
+        Instantiate(woodFall, spawnPosition, Quaternion.identity);
         Debug.Log("Bumm sound aus");
     }
 }
